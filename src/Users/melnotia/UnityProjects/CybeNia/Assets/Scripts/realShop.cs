@@ -1,0 +1,10 @@
+public class realShop : UnityEngine.MonoBehaviour
+{
+	public void Start()
+	{
+	}
+
+	public void Update()
+	{
+	}
+}
