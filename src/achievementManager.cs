@@ -68,10 +68,10 @@ public class achievementManager : UnityEngine.MonoBehaviour
 	public virtual System.Collections.IEnumerator Start()
 	{
 		nbAchievementDone = UnityEngine.PlayerPrefs.GetInt("nbAchievementDone");
-		GC = (gameCenter)((UnityEngine.Component)UnityEngine.GameObject.Find("gamecenter")).GetComponent(typeof(gameCenter));
-		GP = (googlePlayInfo)((UnityEngine.Component)UnityEngine.GameObject.Find("googlePlay")).GetComponent(typeof(googlePlayInfo));
+		GC = (gameCenter)((UnityEngine.GameObject)UnityEngine.GameObject.Find("gamecenter")).GetComponent(typeof(gameCenter));
+		GP = (googlePlayInfo)((UnityEngine.GameObject)UnityEngine.GameObject.Find("googlePlay")).GetComponent(typeof(googlePlayInfo));
 		UnityEngine.GameObject obLocaManager = UnityEngine.GameObject.Find("localizationManager");
-		locaManager = (localizationManager)((UnityEngine.Component)obLocaManager).GetComponent(typeof(localizationManager));
+		locaManager = (localizationManager)((UnityEngine.GameObject)obLocaManager).GetComponent(typeof(localizationManager));
 		if (getDataOnline && UnityEngine.Application.internetReachability != UnityEngine.NetworkReachability.NotReachable)
 		{
 			UnityEngine.WWW onlineParameter = new UnityEngine.WWW("http://www.gamestudio.example/files/monkey/LearnToFlyTemp/achievements.xml");

@@ -9,7 +9,7 @@ public class downloaderInitializer : MonoBehaviour{
 		yield return obLoca;
 		
 		localizationManager locaScript = obLoca.GetComponent(typeof(localizationManager)) as localizationManager;
-		string txtLoading = locaScript.getTextLocalized("localization_453");
+		string txtLoading = (string)locaScript.getTextLocalized("localization_453");
 		print(txtLoading);
 		
 		this.gameObject.SendMessage("setLocaManager",txtLoading);

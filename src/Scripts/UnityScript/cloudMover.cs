@@ -1,8 +1,5 @@
-using P31RestKit;
 using UnityEngine;
 using UnityScript.Lang;
-using MiniJSON;
-using Holoville.HOTween;
 using System;
 using Boo.Lang;
 #pragma warning disable 0168

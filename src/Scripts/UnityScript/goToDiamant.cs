@@ -1,10 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
-using P31RestKit;
 using UnityEngine;
 using UnityScript.Lang;
-using MiniJSON;
-using Holoville.HOTween;
 using System;
 using Boo.Lang;
 #pragma warning disable 0168

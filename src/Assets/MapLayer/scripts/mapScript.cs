@@ -212,7 +212,7 @@ public partial class mapScript : MonoBehaviour
 
     }
 
-    IEnumerator Start()
+    IEnumerator StartLayer() // repeat of Start in Assets/Scripts/mapScript.cs, kept under another name
     {
         GameObject.Find("fyberPlugin").SendMessage("getVideo");
 
