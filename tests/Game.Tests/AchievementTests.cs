@@ -177,4 +177,33 @@ public class AchievementTests : GameTest
 		RunUntil(() => Application.loadedLevelName == "loaderVideo");
 		NoErrors();
 	}
+
+	[Fact]
+	public void TheDailyChallengeIsPaidForThenItsGainClaimed()
+	{
+		PlayerPrefs.SetInt("money", 1000);
+		achievementManager manager = Managers();
+		mapScript map = Map();
+		map.setPopup("challenge");
+		RunUntil(() => GameObject.Find("gainChallenge") != null && Text(GameObject.Find("popup"), "gainChallenge") == "500");
+		System.Collections.Hashtable challenge = manager.getActiveChallenge();
+		Assert.Equal(System.DateTime.Now.Day, PlayerPrefs.GetInt("challengeDay"));
+		Assert.Equal(challenge["texte1"], Text(GameObject.Find("popup"), "challenge1"));
+		Assert.Equal("100", Text(GameObject.Find("popup"), "prixChallenge"));
+		Click(GameObject.Find("btYes"));
+		RunUntil(() => GameObject.Find("popup") == null);
+		Assert.Equal(1, PlayerPrefs.GetInt("challengeActif"));
+		Assert.Equal(900, PlayerPrefs.GetInt("money"));
+
+		PlayerPrefs.SetInt((string)challenge["codeName"], 1);
+		map.setPopup("challenge");
+		RunUntil(() => GameObject.Find("gainChallenge") != null && Text(GameObject.Find("popup"), "gainChallenge") == "500");
+		Assert.Null(GameObject.Find("prixChallenge"));
+		Click(GameObject.Find("btYes"));
+		RunUntil(() => GameObject.Find("popup") == null);
+		Assert.Equal(1400, PlayerPrefs.GetInt("money"));
+		Assert.Equal(0, PlayerPrefs.GetInt("challengeActif"));
+		Assert.Equal("", PlayerPrefs.GetString("challengeToDo"));
+		NoErrors();
+	}
 }
