@@ -338,8 +338,15 @@ namespace UnityEngine
 		}
 		internal static bool Serialized(FieldInfo f)
 		{
-			if (f.IsNotSerialized || f.IsInitOnly) return false;
+			if (f.IsNotSerialized || f.IsInitOnly || !SerializedType(f.FieldType)) return false;
 			return f.IsPublic || f.IsDefined(typeof(SerializeField), true) || f.DeclaringType.Namespace == "UnityEngine";
+		}
+		// Unity keeps values, strings, objects, and arrays and Lists of them; other collections (Hashtable...) start new in a copy.
+		private static bool SerializedType(Type t)
+		{
+			if (t.IsArray) return SerializedType(t.GetElementType());
+			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return SerializedType(t.GetGenericArguments()[0]);
+			return t == typeof(string) || typeof(Object).IsAssignableFrom(t) || !typeof(IEnumerable).IsAssignableFrom(t);
 		}
 		// References to objects inside the copied hierarchy point at their copies.
 		internal void RemapFrom(Component source, Dictionary<Object, Object> map)
