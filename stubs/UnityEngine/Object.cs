@@ -333,13 +333,27 @@ namespace UnityEngine
 			var copy = (Component)Activator.CreateInstance(GetType(), true);
 			for (Type t = GetType(); t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (Serialized(f)) f.SetValue(copy, f.GetValue(this) is Array a ? a.Clone() : f.GetValue(this));
+					if (Serialized(f)) f.SetValue(copy, Copy(f.GetValue(this)));
 			return copy;
+		}
+		private static object Copy(object v)
+		{
+			if (v is Array a) return a.Clone();
+			if (v is System.Collections.IList l && v.GetType().IsGenericType) return Activator.CreateInstance(v.GetType(), l);
+			return v;
 		}
 		internal static bool Serialized(FieldInfo f)
 		{
 			if (f.IsNotSerialized || f.IsInitOnly) return false;
-			return f.IsPublic || f.IsDefined(typeof(SerializeField), true) || f.DeclaringType.Namespace == "UnityEngine";
+			if (f.DeclaringType.Namespace == "UnityEngine") return true;
+			return (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && SerializedType(f.FieldType);
+		}
+		// What Unity's serializer keeps: plain values, engine structs, object references, and arrays or lists of them.
+		private static bool SerializedType(Type t)
+		{
+			if (t.IsArray) return SerializedType(t.GetElementType());
+			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return SerializedType(t.GetGenericArguments()[0]);
+			return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || (t.IsValueType && t.Namespace == "UnityEngine");
 		}
 		// References to objects inside the copied hierarchy point at their copies.
 		internal void RemapFrom(Component source, Dictionary<Object, Object> map)

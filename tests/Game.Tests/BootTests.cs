@@ -12,7 +12,7 @@ public class BootTests : GameTest
 
 		Assert.Contains("LANGUAGE SELECTED : English", Debug.messages);
 		foreach (string name in new[] { "localizationManager", "popupManager", "parameterManager", "achievementManager", "actionManager", "IAPmanager", "FACEBOOK", "timeManager" })
-			Assert.True(GameObject.Find(name) != null, name);
+			Assert.True(GameObject.Find(name) != null, name + string.Join("\n", Debug.messages));
 		Assert.True(((localizationManager)GameObject.Find("localizationManager").GetComponent(typeof(localizationManager))).loaded);
 		var param = (parameterManager)GameObject.Find("parameterManager").GetComponent(typeof(parameterManager));
 		Assert.True(param.allLoaded);

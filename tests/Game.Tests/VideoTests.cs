@@ -1,0 +1,54 @@
+using UnityEngine;
+using Xunit;
+
+public class VideoTests : GameTest
+{
+	[Fact]
+	public void StoryVideoPlaysWhileTheMenuMusicIsMuted()
+	{
+		var scene = new GameObject("video");
+		scene.AddComponent(typeof(introVideo));
+		scene.AddComponent(typeof(video));
+		Loop.Frame();
+		Assert.Equal("story_L2F.mp4", Handheld.lastMovie);
+		Assert.Equal(0f, GameObject.Find("musicIntro").GetComponent<AudioSource>().volume);
+	}
+
+	[Fact]
+	public void KillMusicForVideoEndsTheIntroMusicAndLoadsTheDemo()
+	{
+		Object.Instantiate(Resources.Load("Prefabs/musicIntro", typeof(GameObject))).name = "musicIntro";
+		new GameObject("killer").AddComponent(typeof(killMusicForVideo)).SendMessage("init");
+		Loop.Run(2);
+		Assert.Null(GameObject.Find("musicIntro"));
+		Assert.Equal("Demo_FullScreen", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void DownloaderReceivesTheLocalizedLoadingText()
+	{
+		Scenes.Boot();
+		RunUntil(() => Application.loadedLevelName == "intro");
+		var downloader = new GameObject("downloader");
+		var plugin = (obbDownloader)downloader.AddComponent(typeof(obbDownloader));
+		downloader.AddComponent(typeof(downloaderInitializer));
+		RunUntil(() => plugin.loadingText != null, 10);
+		Assert.Equal("Loading...", plugin.loadingText);
+	}
+
+	[Fact]
+	public void VideoScreenStretchesOnlyOnNarrowScreens()
+	{
+		var cam = new GameObject("cam").AddComponent<Camera>();
+		foreach (int width in new[] { 1024, 1280 })
+		{
+			Screen.width = width;
+			var screen = new GameObject("screen");
+			screen.SetActive(false);
+			((videoSizing)screen.AddComponent(typeof(videoSizing))).cam = cam;
+			screen.SetActive(true);
+			Assert.Equal(width == 1024 ? new Vector3(7.9f, -5.9f, 1) : Vector3.one, screen.transform.localScale);
+		}
+		Screen.width = 1024;
+	}
+}
