@@ -60,6 +60,7 @@ public class IntroTests : GameTest
 		s.txtBulleLike = new GameObject("txtBulleLike").AddComponent<GUIText>();
 		s.txtBulleLike.transform.parent = s.bulleLike.transform;
 		s.diamondLike = Ui("diamondLike", .35f, .15f, s.bulleLike).GetComponent<GUITexture>();
+		// The decor is bare: no built script of the scene is known to answer its "launch" broadcast (logged as unanswered).
 		new GameObject("DECOR");
 		new GameObject("scrollingText", typeof(GUIText), typeof(scrollingText));
 		return s;
