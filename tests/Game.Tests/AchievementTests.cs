@@ -206,4 +206,41 @@ public class AchievementTests : GameTest
 		Assert.Equal("", PlayerPrefs.GetString("challengeToDo"));
 		NoErrors();
 	}
+
+	[Fact]
+	public void RentedGearOrAnAchievementAlreadyDoneUnlocksNothing()
+	{
+		PlayerPrefs.SetInt("altitude_1", 2);
+		achievementManager manager = Managers();
+		manager.StartCoroutine(manager.setAchievement("altitude_1"));
+		PlayerPrefs.SetInt("equipmentRent", 1);
+		manager.StartCoroutine(manager.setAchievement("altitude_2"));
+		Loop.Run(1);
+		Assert.Null(GameObject.Find("popupAchievement"));
+		Assert.Equal(2, PlayerPrefs.GetInt("altitude_1"));
+		Assert.Equal(0, PlayerPrefs.GetInt("altitude_2"));
+		Assert.Equal(0, PlayerPrefs.GetInt("nbAchievementDone"));
+	}
+
+	[Fact]
+	public void YesterdaysUnfinishedChallengeIsDroppedAndANewOneNeedsItsPrice()
+	{
+		PlayerPrefs.SetInt("money", 50);
+		PlayerPrefs.SetString("challengeToDo", "challenge_3a");
+		PlayerPrefs.SetInt("challengeActif", 1);
+		PlayerPrefs.SetInt("challengeDay", System.DateTime.Now.AddDays(-1).Day);
+		Managers();
+		mapScript map = Map();
+		map.setPopup("challenge");
+		RunUntil(() => GameObject.Find("prixChallenge") != null && Text(GameObject.Find("popup"), "prixChallenge") == "100");
+		Assert.Equal(0, PlayerPrefs.GetInt("challengeActif"));
+		Assert.Equal(System.DateTime.Now.Day, PlayerPrefs.GetInt("challengeDay"));
+		Assert.StartsWith("challenge_1", PlayerPrefs.GetString("challengeToDo"));
+
+		Click(GameObject.Find("btYes"));
+		RunUntil(() => GameObject.Find("texte_popup_T") != null && Text(GameObject.Find("popup"), "texte_popup_T") == "You don't have enough coins.\nGet more coins?");
+		Assert.Equal(0, PlayerPrefs.GetInt("challengeActif"));
+		Assert.Equal(50, PlayerPrefs.GetInt("money"));
+		NoErrors();
+	}
 }
