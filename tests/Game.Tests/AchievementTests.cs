@@ -102,6 +102,7 @@ public class AchievementTests : GameTest
 		map.switchAchievement("achievement");
 		Loop.Run(3);
 
+		Assert.True(GameObject.Find("achievement/CameraOnglet").GetComponent<Camera>().enabled);
 		GameObject first = GameObject.Find("plancheAchievement0");
 		Assert.Equal("Altitude I", Text(first, "nom"));
 		Assert.Equal("+100", Text(first, "gain"));
