@@ -208,7 +208,8 @@ public class PopupTests : GameTest
 		NoErrors();
 	}
 
-	// The title's camera carries intro, which waits for popControlClosed (its own Start is the title's tests').
+	// The title's camera carries intro, which waits for popControlClosed (its first play and the touch answer are the
+	// title's tests'): the tilt answer.
 	[Fact]
 	public void TiltChoiceAnswersTheFirstPlay()
 	{
@@ -216,11 +217,9 @@ public class PopupTests : GameTest
 		var cam = new GameObject("Main Camera") { tag = "MainCamera" };
 		cam.AddComponent<Camera>();
 		((intro)cam.AddComponent(typeof(intro))).enabled = false;
+		PlayerPrefs.SetInt("accelero", 1);
 		Open("tilt");
 		Assert.Equal(new[] { "How do you want to steer the penguin?", "Tilt", "Touch" }, new[] { Text("texte_popup_T"), Text("texte_bt1"), Text("texte_bt2") });
-		Press("btNo");
-		Assert.Equal(1, PlayerPrefs.GetInt("accelero"));
-		Open("tilt");
 		Press("btYes");
 		Assert.Equal(0, PlayerPrefs.GetInt("accelero"));
 		Assert.Null(GameObject.Find("popup"));
