@@ -27,8 +27,8 @@ public class PopupTests : GameTest
 	}
 
 	// "newMap": mapScript on the main camera with what the popups' calls read, as its Start leaves it (its own
-	// Start and Update are the map's tests'); the money bars with their UIcoinEffect; "MAP" with a flag island.
-	private static mapScript Map(int money, int diamond)
+	// Start and Update are the map's tests'); the money bars with their UIcoinEffect; the achievement badge; "MAP" with a flag island.
+	internal static mapScript Map(int money, int diamond)
 	{
 		Level("newMap");
 		var cam = new GameObject("Main Camera") { tag = "MainCamera" };
@@ -43,6 +43,8 @@ public class PopupTests : GameTest
 		map.blockNav = Gui("blockNav");
 		map.btHome = Gui("btHome", Gui("home").transform);
 		map.btRampe = Gui("btRampe", Gui("rampe").transform);
+		map.btAchievement = Gui("btAchievement", Gui("blocAchievement").transform);
+		Gui("nb", Gui("notification", map.btAchievement.transform.parent).transform);
 		map.plusMoney = Gui("plusMoney").GetComponent<GUITexture>();
 		map.plusDiamant = Gui("plusDiamant").GetComponent<GUITexture>();
 		foreach (string bar in new[] { "coinBarre", "diamondBarre" }) Gui(bar).AddComponent(typeof(UIcoinEffect));
@@ -74,7 +76,7 @@ public class PopupTests : GameTest
 		Loop.Run(15);
 	}
 
-	private static void NoErrors()
+	internal static void NoErrors()
 	{
 		Assert.False(Debug.messages.Any(m => m.StartsWith("Error") || m.Contains("Exception:")), string.Join("\n", Debug.messages));
 	}
