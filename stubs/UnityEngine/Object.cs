@@ -338,7 +338,7 @@ namespace UnityEngine
 		}
 		internal static bool Serialized(FieldInfo f)
 		{
-			if (f.IsNotSerialized || f.IsInitOnly) return false;
+			if (f.IsNotSerialized || f.IsInitOnly || typeof(IDictionary).IsAssignableFrom(f.FieldType)) return false; // Unity keeps no dictionaries
 			return f.IsPublic || f.IsDefined(typeof(SerializeField), true) || f.DeclaringType.Namespace == "UnityEngine";
 		}
 		// References to objects inside the copied hierarchy point at their copies.
