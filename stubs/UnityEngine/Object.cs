@@ -339,6 +339,9 @@ namespace UnityEngine
 		internal static bool Serialized(FieldInfo f)
 		{
 			if (f.IsNotSerialized || f.IsInitOnly) return false;
+			// Unity keeps no collections but arrays and List<T> (a Hashtable or a script Array starts anew in the copy).
+			Type ft = f.FieldType;
+			if (typeof(IEnumerable).IsAssignableFrom(ft) && ft != typeof(string) && !ft.IsArray && !(ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))) return false;
 			return f.IsPublic || f.IsDefined(typeof(SerializeField), true) || f.DeclaringType.Namespace == "UnityEngine";
 		}
 		// References to objects inside the copied hierarchy point at their copies.

@@ -4,7 +4,8 @@
 //   "name [active=false] [tag=T]"            an object (the first line is the root; deeper ones are its children);
 //   "+ Type [member=value ...]"              a component of the object above it, with fields or properties set;
 //   values: numbers, true/false, words or "quoted text", enum names, "x,y,z" vectors, "r,g,b,a" colours, "x,y,w,h" rects,
-//   "@child/path" for an object of the prefab, and any other name for a blank asset of the member's type (art, sound).
+//   "@child/path" for an object of the prefab, and any other name for a blank asset of the member's type (art, sound; for a
+//   component, the component on a blank object of another prefab).
 // Anything else asked for (art, sound, movies, a missing prefab) is a blank placeholder of the asked type.
 using System;
 using System.Collections.Generic;
@@ -65,6 +66,7 @@ namespace UnityEngine
 		{
 			if (type == typeof(GameObject)) return GameObject.CreateOutsideScene(name);
 			if (type == typeof(Texture)) type = typeof(Texture2D);
+			if (typeof(Component).IsAssignableFrom(type)) return AddInert(GameObject.CreateOutsideScene(name), type);
 			var o = (Object)Activator.CreateInstance(type);
 			o.name = name;
 			return o;
