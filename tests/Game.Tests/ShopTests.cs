@@ -2,81 +2,10 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class ShopTests : GameTest
+/// <summary>The shops: equipment (shopMap, item), coins (shopPackCoin), diamonds (moneyGift), in-app purchase (IAPmanager)
+/// and the boosters before a run (shopIG).</summary>
+public class ShopTests : MapTest
 {
-	// ---- the scenes' objects that the shops use ----
-
-	private static GameObject Gui(string name, float x, float y, Transform parent = null)
-	{
-		var go = new GameObject(name);
-		go.AddComponent<GUITexture>();
-		go.transform.parent = parent;
-		go.transform.position = new Vector3(x, y, 0);
-		go.transform.localScale = new Vector3(0.06f, 0.08f, 1);
-		return go;
-	}
-
-	private static GameObject Text(string name, Transform parent = null)
-	{
-		var go = new GameObject(name);
-		go.AddComponent<GUIText>();
-		go.transform.parent = parent;
-		return go;
-	}
-
-	/// <summary>The boot, then "newMap" with what the shops use of it: the main camera with mapScript (its Start and Update,
-	/// the world map's own work, left off; the values its Start sets are set by its own methods), the coin and diamond bars,
-	/// the panels the map moves aside, the equipment slots and "MAP" with an island.</summary>
-	private static mapScript Map(int money, int diamond)
-	{
-		PlayerPrefs.SetInt("money", money);
-		PlayerPrefs.SetInt("diamond", diamond);
-		Scenes.Boot();
-		RunUntil(() => Application.loadedLevelName == "intro");
-		Application.LoadLevel("newMap");
-		Loop.Frame();
-
-		var cam = new GameObject("Main Camera") { tag = "MainCamera" };
-		cam.SetActive(false);
-		cam.AddComponent<Camera>();
-		cam.AddComponent<AudioSource>();
-		var map = (mapScript)cam.AddComponent(typeof(mapScript));
-		map.enabled = false;
-		map.btGamecenter = Gui("btGamecenter", 0.9f, -1);
-		map.btPlay = Gui("btPlay", 0.9f, -1);
-		map.btHome = Gui("btHome", 0.05f, -1, new GameObject("containerHome").transform);
-		map.btRampe = Gui("btRampe", 0.05f, -1, new GameObject("containerRampe").transform);
-		map.blocDistance = new GameObject("blocDistance");
-		map.blockNav = new GameObject("blockNav");
-		GameObject coinBarre = Gui("coinBarre", 0.2f, 0.95f), diamondBarre = Gui("diamondBarre", 0.4f, 0.95f);
-		coinBarre.AddComponent(typeof(UIcoinEffect));
-		diamondBarre.AddComponent(typeof(UIcoinEffect));
-		map.moneyText = Text("moneyText", coinBarre.transform);
-		map.diamondText = Text("diamondText", diamondBarre.transform);
-		map.plusMoney = Gui("plus", 0.25f, -1).GetComponent<GUITexture>();
-		map.plusDiamant = Gui("plusD", 0.45f, -1).GetComponent<GUITexture>();
-		map.listCategorieStuff = new GameObject[5];
-		for (int i = 0; i < 5; i++) Gui("img", 0, 0, (map.listCategorieStuff[i] = Gui("slot" + i, 0.1f * i, -1)).transform);
-		map.obShop = Resources.Load<GameObject>("Prefabs/UI/shop");
-		var mapRoot = new GameObject("MAP");
-		mapRoot.SetActive(false);
-		var ileObject = new GameObject("ile_planeurs");
-		ileObject.transform.parent = mapRoot.transform;
-		ileObject.AddComponent<Renderer>();
-		var ile = (ile)ileObject.AddComponent(typeof(ile));
-		ile.obIle = ileObject;
-		ile.typeShop = ile.shopContent = "planeurs";
-		cam.SetActive(true);
-		mapRoot.SetActive(true);
-
-		var param = (parameterManager)GameObject.Find("parameterManager").GetComponent(typeof(parameterManager));
-		map.hashMap = param.hashMap;
-		map.setMoney(PlayerPrefs.GetInt("money"), true);
-		map.setDiamond(PlayerPrefs.GetInt("diamond"), true);
-		map.updateStuffBar();
-		return map;
-	}
-
 	/// <summary>Opens the equipment shop as an island or a slot does (mapScript.openShop) and waits for its item list.</summary>
 	private static void OpenShop(mapScript map, string type)
 	{
@@ -103,12 +32,7 @@ public class ShopTests : GameTest
 		Loop.RunSeconds(3);
 	}
 
-	private static string TextOf(string name) { return GameObject.Find(name).GetComponent<GUIText>().text; }
-
-	private static void AssertNoException()
-	{
-		Assert.False(Debug.messages.Exists(m => m.Contains("Exception") || m.StartsWith("Error")), string.Join("\n", Debug.messages));
-	}
+	private static parameterManager Param() { return (parameterManager)GameObject.Find("parameterManager").GetComponent(typeof(parameterManager)); }
 
 	// ---- equipment shop ----
 
@@ -123,9 +47,9 @@ public class ShopTests : GameTest
 
 		item selected = System.Array.Find(GameObject.Find("containerItem").GetComponentsInChildren<item>(), i => i.carton.texture.name == "carton_on");
 		Assert.Equal(1, selected.idItem);
-		Assert.Equal("Pingu Balloon", TextOf("itemName"));
-		Assert.Equal("400", TextOf("itemPrice"));
-		AssertNoException();
+		Assert.Equal("Pingu Balloon", Text("itemName"));
+		Assert.Equal("400", Text("itemPrice"));
+		NoErrors();
 	}
 
 	[Fact]
@@ -134,7 +58,7 @@ public class ShopTests : GameTest
 		PlayerPrefs.SetInt("tutorialShop", 1);
 		mapScript map = Map(1000, 0);
 		OpenShop(map, "planeurs");
-		Assert.Equal("Umbrella", TextOf("itemName"));
+		Assert.Equal("Umbrella", Text("itemName"));
 
 		Click("btBuy");
 		Loop.RunSeconds(2);
@@ -147,7 +71,7 @@ public class ShopTests : GameTest
 		Assert.Equal("10,30,10,0", PlayerPrefs.GetString("statPlaneur"));
 		Assert.Equal(2, PlayerPrefs.GetInt("id_planeurs"));
 		Assert.Equal(2, PlayerPrefs.GetInt("betterItem_0"));
-		AssertNoException();
+		NoErrors();
 	}
 
 	[Fact]
@@ -160,7 +84,7 @@ public class ShopTests : GameTest
 		PlayerPrefs.SetInt("id_luges", 1);
 		mapScript map = Map(0, 0);
 		OpenShop(map, "luges");
-		Assert.Equal("Equip", TextOf("btBuyText"));
+		Assert.Equal("Equip", Text("btBuyText"));
 
 		Click("btBuy");
 		Loop.RunSeconds(1);
@@ -172,7 +96,7 @@ public class ShopTests : GameTest
 		Loop.RunSeconds(1);
 		Assert.Equal(2, PlayerPrefs.GetInt("id_luges"));
 		Assert.Equal("0,0", PlayerPrefs.GetString("statLuge"));
-		AssertNoException();
+		NoErrors();
 	}
 
 	[Fact]
@@ -183,13 +107,13 @@ public class ShopTests : GameTest
 		PlayerPrefs.SetInt("betterItem_4", 0);
 		mapScript map = Map(1000, 0);
 		OpenShop(map, "rampe");
-		Assert.Equal("100", TextOf("priceRampeLeft"));
+		Assert.Equal("100", Text("priceRampeLeft"));
 
 		Click("btBuyRampeLeft");
 		Loop.RunSeconds(1);
 		Assert.Equal(10f, PlayerPrefs.GetFloat("powerRampeLeft"));
 		Assert.Equal(900, PlayerPrefs.GetInt("money"));
-		Assert.Equal("200", TextOf("priceRampeLeft"));
+		Assert.Equal("200", Text("priceRampeLeft"));
 		Click("btBuyRampeRight");
 		Loop.RunSeconds(1);
 		Assert.Equal(10f, PlayerPrefs.GetFloat("powerRampeRight"));
@@ -200,8 +124,8 @@ public class ShopTests : GameTest
 		Loop.RunSeconds(1);
 		Assert.Equal(10f, PlayerPrefs.GetFloat("fuelQuantity"));
 		Assert.Equal(700, PlayerPrefs.GetInt("money"));
-		Assert.Equal("100", TextOf("blocPriceFuel"));
-		AssertNoException();
+		Assert.Equal("100", Text("blocPriceFuel"));
+		NoErrors();
 	}
 
 	[Fact]
@@ -229,7 +153,7 @@ public class ShopTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("id_planeurs"));
 		Assert.Equal(0, PlayerPrefs.GetInt("betterItem_1"));
 		Assert.Equal(200, PlayerPrefs.GetInt("money"));
-		AssertNoException();
+		NoErrors();
 	}
 
 	[Fact]
@@ -242,10 +166,10 @@ public class ShopTests : GameTest
 		RunUntil(() => GameObject.Find("popup") != null);
 		Loop.Run(5);
 
-		Assert.Equal("You don't have enough coins.\nGet more coins?", TextOf("texte_popup_T"));
+		Assert.Equal("You don't have enough coins.\nGet more coins?", Text("texte_popup_T"));
 		Assert.Equal(899, PlayerPrefs.GetInt("money"));
 		Assert.Equal(0, PlayerPrefs.GetInt("planeur.parapluie"));
-		AssertNoException();
+		NoErrors();
 	}
 
 	[Fact]
@@ -264,7 +188,7 @@ public class ShopTests : GameTest
 		Assert.Equal(50000, PlayerPrefs.GetInt("money"));
 		Assert.Equal(1, PlayerPrefs.GetInt("puppets.nucleaire"));
 		Assert.Equal("100", PlayerPrefs.GetString("statPuppet"));
-		AssertNoException();
+		NoErrors();
 	}
 
 	// ---- coin shop, diamond shop, in-app purchase ----
@@ -286,8 +210,8 @@ public class ShopTests : GameTest
 		Loop.RunSeconds(2);
 		Assert.Equal(0, PlayerPrefs.GetInt("diamond"));
 		Assert.Equal(3, PlayerPrefs.GetInt("revival"));
-		Assert.Equal("3", TextOf("txtCardRevive"));
-		AssertNoException();
+		Assert.Equal("3", Text("txtCardRevive"));
+		NoErrors();
 	}
 
 	[Fact]
@@ -300,10 +224,10 @@ public class ShopTests : GameTest
 		RunUntil(() => GameObject.Find("popup") != null);
 		Loop.Run(5);
 
-		Assert.Equal("You don't have enough diamonds.\nGet more diamonds?", TextOf("texte_popup_T"));
+		Assert.Equal("You don't have enough diamonds.\nGet more diamonds?", Text("texte_popup_T"));
 		Assert.Equal(9, PlayerPrefs.GetInt("diamond"));
 		Assert.Equal(0, PlayerPrefs.GetInt("money"));
-		AssertNoException();
+		NoErrors();
 	}
 
 	[Fact]
@@ -322,8 +246,8 @@ public class ShopTests : GameTest
 			Loop.RunSeconds(1);
 			Assert.Equal(30, PlayerPrefs.GetInt("diamond"));
 			Assert.Equal(1, PlayerPrefs.GetInt("somethingBuy"));
-			Assert.Equal(TextOf("texte_popup_T"), ((parameterManager)GameObject.Find("parameterManager").GetComponent(typeof(parameterManager))).textIAP3);
-			AssertNoException();
+			Assert.Equal(Text("texte_popup_T"), Param().textIAP3);
+			NoErrors();
 		}
 		finally { GoogleIAB.testAnswersPaid = false; }
 	}
@@ -331,15 +255,15 @@ public class ShopTests : GameTest
 	[Fact]
 	public void AnUnpaidPurchaseFailsAndGivesNothing()
 	{
-		mapScript map = Map(0, 0);
+		Map(0, 0);
 		GameObject.Find("IAPmanager").SendMessage("buyItem", "diamond_pack_2");
 		Loop.Run(5);
 
 		Assert.Contains("purchaseProduct diamond_pack_2", GoogleIAB.requests);
-		Assert.Equal(TextOf("texte_popup_T"), ((parameterManager)GameObject.Find("parameterManager").GetComponent(typeof(parameterManager))).textIAP2);
+		Assert.Equal(Text("texte_popup_T"), Param().textIAP2);
 		Assert.Equal(0, PlayerPrefs.GetInt("diamond"));
 		Assert.Equal(0, PlayerPrefs.GetInt("somethingBuy"));
-		AssertNoException();
+		NoErrors();
 	}
 
 	[Fact]
@@ -348,7 +272,7 @@ public class ShopTests : GameTest
 		GoogleIAB.testAnswersPaid = true;
 		try
 		{
-			mapScript map = Map(0, 0);
+			Map(0, 0);
 			GameObject.Find("IAPmanager").SendMessage("buyItem", "pack_equipment_1");
 			Loop.Run(5);
 
@@ -357,7 +281,7 @@ public class ShopTests : GameTest
 			Assert.Equal(1, PlayerPrefs.GetInt("boosts.bombonnedair"));
 			Assert.Equal(1, PlayerPrefs.GetInt("betterItem_0"));
 			Assert.Equal(1, PlayerPrefs.GetInt("somethingBuy"));
-			AssertNoException();
+			NoErrors();
 		}
 		finally { GoogleIAB.testAnswersPaid = false; }
 	}
@@ -369,13 +293,10 @@ public class ShopTests : GameTest
 	{
 		PlayerPrefs.SetInt("money", 450);
 		PlayerPrefs.SetInt("nbLaunch", 2);
-		Scenes.Boot();
-		RunUntil(() => Application.loadedLevelName == "intro");
-		Application.LoadLevel("Game");
-		Loop.Frame();
+		Level("Game");
 		// "Game" as far as the booster shop uses it: the coin counter and "Sprite" with SpriteScript (the run's own Start and
 		// Update left off), its counter and money set as the two lines of its Start that do it.
-		Text("moneyText", Gui("coin", 0.1f, 0.95f).transform);
+		Gui("moneyText", Gui("coin").transform);
 		var main = (SpriteScript)new GameObject("Sprite").AddComponent(typeof(SpriteScript));
 		main.enabled = false;
 		typeof(SpriteScript).GetField("moneyText", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, GameObject.Find("moneyText"));
@@ -384,7 +305,7 @@ public class ShopTests : GameTest
 		Loop.RunSeconds(1.5f);
 
 		Assert.Equal(3, PlayerPrefs.GetInt("nbLaunch"));
-		Assert.Equal("200", TextOf("shopIG/acheter0/price"));
+		Assert.Equal("200", Text("shopIG/acheter0/price"));
 		Click("acheter0");
 		Loop.RunSeconds(1.5f);
 		Assert.Equal(250, PlayerPrefs.GetInt("money"));
@@ -396,7 +317,7 @@ public class ShopTests : GameTest
 		Loop.Run(5);
 		Assert.Equal(0, PlayerPrefs.GetInt("haveBooster2"));
 		Assert.Equal(250, PlayerPrefs.GetInt("money"));
-		Assert.Equal("You don't have enough coins.\nGet more coins?", TextOf("texte_popup_T"));
-		AssertNoException();
+		Assert.Equal("You don't have enough coins.\nGet more coins?", Text("texte_popup_T"));
+		NoErrors();
 	}
 }
