@@ -34,9 +34,9 @@ public class EndOfRunTests : GameTest
 		Loop.levelLoaded = l => { loads++; if (l == "Game") BuildGame(); };
 		Application.LoadLevel("Game");
 		Loop.Run(2);
-		Start();
+		StartRun();
 	}
-	private void Start()
+	private void StartRun()
 	{
 		sprite.StartCoroutine(sprite.startAnimation());
 		Loop.RunSeconds(2.5f);
@@ -353,7 +353,7 @@ public class EndOfRunTests : GameTest
 		RunUntil(() => loads == 2);
 		Assert.NotEqual(",,,,", PlayerPrefs.GetString("stuff"));
 		Loop.Run(2);
-		Start();
+		StartRun();
 		Die();
 		RunUntil(() => Find("popup/texte_popup_T")?.GetComponent<GUIText>().text.Contains("goes back") == true, 500);
 		Assert.Equal(2, PlayerPrefs.GetInt("equipmentRent"));
