@@ -321,7 +321,7 @@ public class pickaxeScript : MonoBehaviour{
     //add/remove some money and refresh the counter
     public virtual string setMoney ( int howMany , bool init ){
         //not enought
-        if (!init && money < Mathf.Abs(howMany) ){
+        if (!init && howMany < 0 && money < Mathf.Abs(howMany) ){
             return "notEnough";
         }
             money += howMany;

@@ -4,6 +4,7 @@
 //   "name [active=false] [tag=T]"            an object (the first line is the root; deeper ones are its children);
 //   "+ Type [member=value ...]"              a component of the object above it, with fields or properties set;
 //   values: numbers, true/false, words or "quoted text", enum names, "x,y,z" vectors, "r,g,b,a" colours, "x,y,w,h" rects,
+//   arrays "a,b,c" (or "a;b;c" when the items hold commas),
 //   "@child/path" for an object of the prefab, and any other name for a blank asset of the member's type (art, sound).
 // Anything else asked for (art, sound, movies, a missing prefab) is a blank placeholder of the asked type.
 using System;
@@ -157,6 +158,7 @@ namespace UnityEngine
 			if (t == typeof(Rect)) return new Rect(F(p[0]), F(p[1]), F(p[2]), F(p[3]));
 			if (t.IsArray)
 			{
+				if (v.Contains(";")) p = v.Split(';');
 				Array a = Array.CreateInstance(t.GetElementType(), v.Length == 0 ? 0 : p.Length);
 				for (int i = 0; i < a.Length; i++) a.SetValue(Parse(t.GetElementType(), p[i], root), i);
 				return a;

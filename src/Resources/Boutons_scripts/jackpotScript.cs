@@ -324,7 +324,7 @@ public class jackpotScript : MonoBehaviour
 		if (flag)
 		{
 			int num = Mathf.Abs(howMany);
-			bool flag3 = money < num;
+			bool flag3 = howMany < 0 && money < num;
 			bool flag4 = flag3;
 			if (flag4)
 			{

@@ -151,7 +151,7 @@ public class memoryScript : MonoBehaviour
 	
 	public virtual string setMoney( int howMany , bool init )
 	{
-		if (((!init) && money < Mathf.Abs(howMany))) 
+		if (((!init) && howMany < 0 && money < Mathf.Abs(howMany))) 
 		{
 			return "notEnough";
 		}

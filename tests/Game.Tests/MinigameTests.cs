@@ -1,0 +1,233 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The minigames memory, pickaxe and jackpot, each in its scene after the boot's managers, as the map opens them.</summary>
+public class MinigameTests : GameTest
+{
+	// ---- scenes ----
+	/// <summary>The boot (its managers are kept), then the level, as the map's fade loads it; the scene's own objects come next.</summary>
+	static void Arrive(string level)
+	{
+		Scenes.Boot();
+		RunUntil(() => Application.loadedLevelName == "intro");
+		Application.LoadLevel(level);
+		Loop.Frame();
+	}
+
+	static T Ui<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
+
+	static GameObject Block(string name, Vector3 position, float size = 1f)
+	{
+		GameObject go = GameObject.CreatePrimitive(PrimitiveType.Cube);
+		go.name = name;
+		go.transform.position = position;
+		go.transform.localScale = Vector3.one * size;
+		return go;
+	}
+
+	/// <summary>What every minigame scene holds: the fade, the coin bar, the counters, and the main camera (inactive until its script is set up).</summary>
+	static GameObject SceneBase(out GUIText money, out GUIText diamond)
+	{
+		var fadeObject = new GameObject("fade");
+		fadeObject.AddComponent<GUITexture>();
+		fadeObject.AddComponent(typeof(fade));
+		Ui<GUITexture>("coinBarre").gameObject.AddComponent(typeof(UIcoinEffect));
+		money = Ui<GUIText>("money");
+		diamond = Ui<GUIText>("diamond");
+		var cam = new GameObject("Main Camera") { tag = "MainCamera" };
+		cam.SetActive(false);
+		cam.AddComponent<Camera>().orthographic = true;
+		cam.AddComponent<AudioSource>();
+		return cam;
+	}
+
+	static memoryScript MemoryScene()
+	{
+		GameObject cam = SceneBase(out GUIText money, out GUIText diamond);
+		var game = (memoryScript)cam.AddComponent(typeof(memoryScript));
+		for (int i = 0; i < 9; i++) Block("" + i, new Vector3(i % 3 * 2 - 2, i / 3 * 2 - 2, 5));
+		game.listPelle = Enumerable.Range(0, 3).Select(i => Ui<GUITexture>("pelle" + i).gameObject).ToArray();
+		game.texturePelleVide = new Texture2D { name = "pelleVide" };
+		game.pelleDie = Ui<GUITexture>("pelleDie").gameObject;
+		game.animPelle = new GameObject("animPelle");
+		game.moneyText = money;
+		game.diamondText = diamond;
+		game.tabSound = new AudioClip[5];
+		cam.SetActive(true);
+		return game;
+	}
+
+	static pickaxeScript PickaxeScene()
+	{
+		GameObject cam = SceneBase(out GUIText money, out GUIText diamond);
+		var game = (pickaxeScript)cam.AddComponent(typeof(pickaxeScript));
+		game.timerText = Ui<GUIText>("timer");
+		game.timerOmbreText = Ui<GUIText>("timerOmbre");
+		game.moneyText = money;
+		game.diamondText = diamond;
+		game.objectPlacement = new GameObject("objectPlacement");
+		game.etatCube = new[] { new Texture2D(), new Texture2D(), new Texture2D() };
+		game.BLOC = Block("BLOC", new Vector3(0, 0, 5), 2f);
+		game.ombreCube = Ui<Renderer>("ombreCube").gameObject;
+		game.cubeExplode = new GameObject("cubeExplode");
+		game.tabSound = new AudioClip[7];
+		cam.SetActive(true);
+		return game;
+	}
+
+	static readonly string[] symbols = { "piece", "bourse", "coffre", "piece", "bourse", "coffre" };
+
+	/// <summary>Three reels of six symbols (children "0".."5" around the axis), a payline collider in front of each, and the lever.</summary>
+	static jackpotScript JackpotScene()
+	{
+		GameObject cam = SceneBase(out GUIText money, out GUIText diamond);
+		cam.SetActive(true);
+		var jack = new GameObject("jackpot");
+		jack.AddComponent<AudioSource>();
+		var game = (jackpotScript)jack.AddComponent(typeof(jackpotScript));
+		game.myCam = cam.GetComponent<Camera>();
+		game.tabItem = symbols;
+		game.speed0 = game.speed1 = game.speed2 = 400f;
+		game.doigt = Ui<Renderer>("doigt").gameObject;
+		game.jackpot = new GameObject[3];
+		var lines = new colliderJack[3];
+		for (int r = 0; r < 3; r++)
+		{
+			game.jackpot[r] = new GameObject("reel" + r);
+			game.jackpot[r].transform.position = new Vector3(r * 2 - 2, 0, 5);
+			for (int k = 0; k < symbols.Length; k++)
+			{
+				GameObject s = Block("" + k, Vector3.zero, 0.5f);
+				s.transform.parent = game.jackpot[r].transform;
+				s.transform.localPosition = Quaternion.Euler(-60f * k, 0, 0) * new Vector3(0, 0, -1);
+			}
+			lines[r] = (colliderJack)Block("line" + r, new Vector3(r * 2 - 2, 0, 4), 0.5f).AddComponent(typeof(colliderJack));
+		}
+		game.col1 = lines[0]; game.col2 = lines[1]; game.col3 = lines[2];
+		Block("tirette", new Vector3(5, 0, 5));
+		game.txtPieceInfo = Ui<TextMesh>("pieceInfo");
+		game.txtBourseInfo = Ui<TextMesh>("bourseInfo");
+		game.txtCoffreInfo = Ui<TextMesh>("coffreInfo");
+		game.txtDiamondInfo = Ui<TextMesh>("diamondInfo");
+		game.moneyText = money;
+		game.diamondText = diamond;
+		game.tabSound = new AudioClip[3];
+		return game;
+	}
+
+	// ---- input and physics, as the player and the physics engine give them ----
+	static void Tap(Vector3 world)
+	{
+		Input.mousePosition = Camera.main.WorldToScreenPoint(world);
+		Input.SetMouseButton(0, true);
+		Loop.Frame();
+		Input.SetMouseButton(0, false);
+		Loop.Frame();
+	}
+
+	static void Dig(int pile)
+	{
+		Tap(GameObject.Find("" + pile).transform.position);
+		Loop.RunSeconds(3f);
+	}
+
+	/// <summary>Runs frames; each one, every payline touching a symbol gets OnCollisionStay, as the physics engine gives it.</summary>
+	static void Spin(float seconds)
+	{
+		for (float end = Time.time + seconds; Time.time < end; Loop.Frame())
+			foreach (colliderJack line in Object.FindObjectsOfType(typeof(colliderJack)))
+			{
+				Bounds a = line.GetComponent<Collider>().bounds;
+				foreach (Collider c in Object.FindObjectsOfType(typeof(Collider)))
+				{
+					Bounds b = c.bounds;
+					bool touch = c.gameObject != line.gameObject && Mathf.Abs(a.center.x - b.center.x) < a.extents.x + b.extents.x
+						&& Mathf.Abs(a.center.y - b.center.y) < a.extents.y + b.extents.y && Mathf.Abs(a.center.z - b.center.z) < a.extents.z + b.extents.z;
+					if (touch) line.SendMessage("OnCollisionStay", new Collision { collider = c });
+				}
+			}
+	}
+
+	static void NoException() { Assert.DoesNotContain(Debug.messages, m => m.Contains("Exception")); }
+
+	static string Text(string name) { return GameObject.Find(name).GetComponent<GUIText>().text; }
+
+	static void GoHome()
+	{
+		GameObject home = GameObject.Find("btYes");
+		RunUntil(() => home.GetComponent<GUITexture>().enabled);
+		Loop.RunSeconds(1f);
+		Click(home);
+		RunUntil(() => Application.loadedLevelName == "newMap");
+	}
+
+	// ---- memory ----
+	static Dictionary<string, List<int>> Board()
+	{
+		RunUntil(() => GameObject.Find("piece(Clone)") != null);
+		var board = new Dictionary<string, List<int>>();
+		foreach (GameObject item in Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().Where(g => g.name.EndsWith("(Clone)")))
+		{
+			Vector3 p = item.transform.position;
+			int pile = (int)(p.x + 2) / 2 + (int)(p.y + 2) / 2 * 3;
+			string name = item.name.Replace("(Clone)", "");
+			if (!board.ContainsKey(name)) board[name] = new List<int>();
+			board[name].Add(pile);
+		}
+		return board;
+	}
+
+	[Fact]
+	public void MemoryPairsPayCoinsTimesTheMultiplierAndTickets()
+	{
+		Arrive("memory");
+		PlayerPrefs.SetInt("cumuleDistance", 6000);
+		memoryScript game = MemoryScene();
+		var board = Board();
+
+		Dig(board["chaussure"][0]);
+		Assert.Equal("pelleVide", game.listPelle[2].GetComponent<GUITexture>().texture.name);
+		Assert.Null(game.listPelle[1].GetComponent<GUITexture>().texture);
+		foreach (string item in new[] { "piece", "tasPiece", "coffre", "ticket" })
+		{
+			Dig(board[item][0]);
+			Dig(board[item][1]);
+		}
+		GameObject popup = GameObject.Find("popup_memory(Clone)");
+		RunUntil(() => PlayerPrefs.GetInt("money") > 0);
+
+		Assert.Equal((50 + 200 + 500) * 2, PlayerPrefs.GetInt("money"));
+		Assert.Equal("1,500", game.moneyText.text);
+		Assert.Equal("1500", Text("moneyText"));
+		Assert.Equal(1, PlayerPrefs.GetInt("spinTicket"));
+		Assert.Equal("+1", Text("ticketText"));
+		Assert.Equal(1, PlayerPrefs.GetInt("memoryDayPlayed"));
+		Assert.StartsWith("Well done!", Text("titre"));
+		GoHome();
+		NoException();
+	}
+
+	[Fact]
+	public void MemoryEndsWhenTheShoeAndAMismatchHaveTakenTheThreeShovels()
+	{
+		Arrive("memory");
+		PlayerPrefs.SetInt("money", 80);
+		memoryScript game = MemoryScene();
+		var board = Board();
+
+		Dig(board["chaussure"][0]);
+		Dig(board["piece"][0]);
+		Dig(board["coffre"][0]);
+		Assert.Null(GameObject.Find("popup_memory(Clone)"));
+		Dig(board["chaussure"][0]);
+		RunUntil(() => GameObject.Find("btYes") != null && GameObject.Find("btYes").GetComponent<GUITexture>().enabled);
+
+		Assert.All(game.listPelle, p => Assert.Equal("pelleVide", p.GetComponent<GUITexture>().texture.name));
+		Assert.StartsWith("Nothing this time", Text("titre"));
+		Assert.Equal(80, PlayerPrefs.GetInt("money"));
+		Assert.Equal(0, PlayerPrefs.GetInt("spinTicket"));
+		NoException();
+	}
+}
