@@ -230,4 +230,133 @@ public class MinigameTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("spinTicket"));
 		NoException();
 	}
+
+	// ---- pickaxe ----
+	/// <summary>The pickaxe scene with the draw of the item to win fixed by the seed (UnityEngine.Random.Range in setItem).</summary>
+	static pickaxeScript Pickaxe(int seed)
+	{
+		Arrive("pickaxe");
+		Random.InitState(seed);
+		pickaxeScript game = PickaxeScene();
+		Loop.Frame();
+		Tap(Vector3.zero);
+		Assert.Equal("Tap the ice block as fast as you can!", game.timerText.text);
+		Loop.RunSeconds(2.6f);
+		return game;
+	}
+
+	static void BreakTheBlock(pickaxeScript game)
+	{
+		for (int i = 0; i < 46; i++) Tap(game.BLOC.transform.position);
+		Assert.False(game.BLOC.GetComponent<Renderer>().enabled);
+		RunUntil(() => GameObject.Find("popup_pickaxe(Clone)") != null);
+		Loop.RunSeconds(2f);
+	}
+
+	[Fact]
+	public void PickaxeBlockBrokenInTimePaysTheChestTimesTheMultiplier()
+	{
+		PlayerPrefs.SetInt("money", 40);
+		PlayerPrefs.SetInt("cumuleDistance", 60000);
+		pickaxeScript game = Pickaxe(9);   // seed 9 draws the chest
+		BreakTheBlock(game);
+
+		Assert.Equal(40 + 500 * 3, PlayerPrefs.GetInt("money"));
+		Assert.Equal("1,540", game.moneyText.text);
+		Assert.Equal("+1500", Text("txtCoffre"));
+		Assert.StartsWith("The ice broke!", Text("titre"));
+		Assert.Equal(1, PlayerPrefs.GetInt("mammuthDayPlayed"));
+		GoHome();
+		NoException();
+	}
+
+	[Theory]
+	[InlineData(15, "spinTicket")]
+	[InlineData(8, "haveBooster0")]
+	[InlineData(4, "haveBooster1")]
+	[InlineData(2, "haveBooster2")]
+	public void PickaxeTicketOrBoosterIsKept(int seed, string key)
+	{
+		BreakTheBlock(Pickaxe(seed));
+		Assert.Equal(1, PlayerPrefs.GetInt(key));
+		Assert.Equal(0, PlayerPrefs.GetInt("money"));
+		NoException();
+	}
+
+	[Fact]
+	public void PickaxeTimeUpWinsNothing()
+	{
+		PlayerPrefs.SetInt("money", 40);
+		pickaxeScript game = Pickaxe(9);
+		Tap(game.BLOC.transform.position);
+		RunUntil(() => GameObject.Find("popup_pickaxe(Clone)") != null);
+		Loop.RunSeconds(1f);
+
+		Assert.Equal("0s", game.timerText.text);
+		Assert.True(game.BLOC.GetComponent<Renderer>().enabled);
+		Assert.StartsWith("Time's up!", Text("titre"));
+		Assert.Equal(40, PlayerPrefs.GetInt("money"));
+		NoException();
+	}
+
+	// ---- jackpot ----
+	/// <summary>Pulls the lever down (press on it, release lower), then taps three times, a while apart, to stop the reels.</summary>
+	static void PlayJackpot(jackpotScript game)
+	{
+		Loop.Frame();
+		Input.mousePosition = Camera.main.WorldToScreenPoint(GameObject.Find("tirette").transform.position);
+		Input.SetMouseButton(0, true);
+		Loop.Frame();
+		Input.mousePosition -= new Vector3(0, 100, 0);
+		Input.SetMouseButton(0, false);
+		Loop.Frame();
+		Assert.True(game.doigt.GetComponent<Renderer>().enabled);
+		for (int i = 0; i < 3; i++)
+		{
+			Spin(0.5f);
+			Tap(Vector3.zero);
+		}
+		Spin(0.8f);
+		RunUntil(() => GameObject.Find("popup_jackpot(Clone)") != null);
+		Loop.RunSeconds(2f);
+	}
+
+	/// <summary>The jackpot scene with the reels' starting angles drawn from the seed (UnityEngine.Random.Range in Start).</summary>
+	static jackpotScript Jackpot(int seed)
+	{
+		Arrive("jackpot");
+		Random.InitState(seed);
+		jackpotScript game = JackpotScene();
+		PlayJackpot(game);
+		return game;
+	}
+
+	[Fact]
+	public void JackpotThreeEqualSymbolsPayCoinsAndDiamonds()
+	{
+		PlayerPrefs.SetInt("cumuleDistance", 6000);
+		PlayerPrefs.SetInt("diamond", 5);
+		jackpotScript game = Jackpot(1);   // seed 1 stops on three coin piles
+
+		Assert.Equal(new[] { "tasPiece", "tasPiece", "tasPiece" }, new[] { "slot0", "slot1", "slot2" }.Select(n => GameObject.Find(n).GetComponent<GUITexture>().texture.name));
+		Assert.Equal(3 * 100 * 2, PlayerPrefs.GetInt("money"));
+		Assert.Equal("+600", Text("moneyText"));
+		Assert.Equal(5 + 2, PlayerPrefs.GetInt("diamond"));
+		Assert.Equal("7", game.diamondText.text);
+		Assert.Equal("2", Text("diamondText"));
+		Assert.Equal(1, PlayerPrefs.GetInt("casinoDayPlayed"));
+		GoHome();
+		NoException();
+	}
+
+	[Fact]
+	public void JackpotMixedSymbolsPayCoinsOnly()
+	{
+		Jackpot(3);   // seed 3 stops on a chest, a purse and a coin pile
+
+		Assert.Equal(1000 + 300 + 100, PlayerPrefs.GetInt("money"));
+		Assert.Equal(0, PlayerPrefs.GetInt("diamond"));
+		Assert.Equal(1000f, GameObject.Find("blocDiamond").transform.localPosition.x);
+		NoException();
+	}
 }
