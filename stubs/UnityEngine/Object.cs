@@ -339,10 +339,6 @@ namespace UnityEngine
 		internal static bool Serialized(FieldInfo f)
 		{
 			if (f.IsNotSerialized || f.IsInitOnly) return false;
-			// Unity saves arrays and List<T>; any other collection (Hashtable, UnityScript Array...) starts anew in each instance.
-			Type t = f.FieldType;
-			if (f.DeclaringType.Namespace != "UnityEngine" && t != typeof(string) && typeof(IEnumerable).IsAssignableFrom(t) && !t.IsArray
-				&& !(t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))) return false;
 			return f.IsPublic || f.IsDefined(typeof(SerializeField), true) || f.DeclaringType.Namespace == "UnityEngine";
 		}
 		// References to objects inside the copied hierarchy point at their copies.
