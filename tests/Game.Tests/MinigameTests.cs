@@ -30,16 +30,13 @@ public class MinigameTests : GameTest
 	/// <summary>What every minigame scene holds: the fade, the coin bar, the counters, and the main camera (inactive until its script is set up).</summary>
 	static GameObject SceneBase(out GUIText money, out GUIText diamond)
 	{
-		var fadeObject = new GameObject("fade");
-		fadeObject.AddComponent<GUITexture>();
-		fadeObject.AddComponent(typeof(fade));
-		Ui<GUITexture>("coinBarre").gameObject.AddComponent(typeof(UIcoinEffect));
+		new GameObject("fade", typeof(GUITexture), typeof(fade));
+		new GameObject("coinBarre", typeof(GUITexture), typeof(UIcoinEffect));
 		money = Ui<GUIText>("money");
 		diamond = Ui<GUIText>("diamond");
-		var cam = new GameObject("Main Camera") { tag = "MainCamera" };
+		var cam = new GameObject("Main Camera", typeof(Camera), typeof(AudioSource)) { tag = "MainCamera" };
 		cam.SetActive(false);
-		cam.AddComponent<Camera>().orthographic = true;
-		cam.AddComponent<AudioSource>();
+		cam.camera.orthographic = true;
 		return cam;
 	}
 
@@ -84,9 +81,7 @@ public class MinigameTests : GameTest
 	{
 		GameObject cam = SceneBase(out GUIText money, out GUIText diamond);
 		cam.SetActive(true);
-		var jack = new GameObject("jackpot");
-		jack.AddComponent<AudioSource>();
-		var game = (jackpotScript)jack.AddComponent(typeof(jackpotScript));
+		var game = (jackpotScript)new GameObject("jackpot", typeof(AudioSource)).AddComponent(typeof(jackpotScript));
 		game.myCam = cam.GetComponent<Camera>();
 		game.tabItem = symbols;
 		game.speed0 = game.speed1 = game.speed2 = 400f;
