@@ -4,18 +4,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The minigames memory, pickaxe and jackpot, each in its scene after the boot's managers, as the map opens them.</summary>
-public class MinigameTests : GameTest
+public class MinigameTests : MapTest
 {
-	// ---- scenes ----
-	/// <summary>The boot (its managers are kept), then the level, as the map's fade loads it; the scene's own objects come next.</summary>
-	static void Arrive(string level)
-	{
-		Scenes.Boot();
-		RunUntil(() => Application.loadedLevelName == "intro");
-		Application.LoadLevel(level);
-		Loop.Frame();
-	}
-
+	// ---- scenes (after Level: the boot's managers, the level loaded, its "fade") ----
 	static T Ui<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
 
 	static GameObject Block(string name, Vector3 position, float size = 1f)
@@ -27,10 +18,9 @@ public class MinigameTests : GameTest
 		return go;
 	}
 
-	/// <summary>What every minigame scene holds: the fade, the coin bar, the counters, and the main camera (inactive until its script is set up).</summary>
+	/// <summary>What every minigame scene holds: the coin bar, the counters, and the main camera (inactive until its script is set up).</summary>
 	static GameObject SceneBase(out GUIText money, out GUIText diamond)
 	{
-		new GameObject("fade", typeof(GUITexture), typeof(fade));
 		new GameObject("coinBarre", typeof(GUITexture), typeof(UIcoinEffect));
 		money = Ui<GUIText>("money");
 		diamond = Ui<GUIText>("diamond");
@@ -145,10 +135,6 @@ public class MinigameTests : GameTest
 			}
 	}
 
-	static void NoException() { Assert.DoesNotContain(Debug.messages, m => m.Contains("Exception")); }
-
-	static string Text(string name) { return GameObject.Find(name).GetComponent<GUIText>().text; }
-
 	static void GoHome()
 	{
 		GameObject home = GameObject.Find("btYes");
@@ -177,7 +163,7 @@ public class MinigameTests : GameTest
 	[Fact]
 	public void MemoryPairsPayCoinsTimesTheMultiplierAndTickets()
 	{
-		Arrive("memory");
+		Level("memory");
 		PlayerPrefs.SetInt("cumuleDistance", 6000);
 		memoryScript game = MemoryScene();
 		var board = Board();
@@ -201,13 +187,13 @@ public class MinigameTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("memoryDayPlayed"));
 		Assert.StartsWith("Well done!", Text("titre"));
 		GoHome();
-		NoException();
+		NoErrors();
 	}
 
 	[Fact]
 	public void MemoryEndsWhenTheShoeAndAMismatchHaveTakenTheThreeShovels()
 	{
-		Arrive("memory");
+		Level("memory");
 		PlayerPrefs.SetInt("money", 80);
 		memoryScript game = MemoryScene();
 		var board = Board();
@@ -223,14 +209,14 @@ public class MinigameTests : GameTest
 		Assert.StartsWith("Nothing this time", Text("titre"));
 		Assert.Equal(80, PlayerPrefs.GetInt("money"));
 		Assert.Equal(0, PlayerPrefs.GetInt("spinTicket"));
-		NoException();
+		NoErrors();
 	}
 
 	// ---- pickaxe ----
 	/// <summary>The pickaxe scene with the draw of the item to win fixed by the seed (UnityEngine.Random.Range in setItem).</summary>
 	static pickaxeScript Pickaxe(int seed)
 	{
-		Arrive("pickaxe");
+		Level("pickaxe");
 		Random.InitState(seed);
 		pickaxeScript game = PickaxeScene();
 		Loop.Frame();
@@ -262,7 +248,7 @@ public class MinigameTests : GameTest
 		Assert.StartsWith("The ice broke!", Text("titre"));
 		Assert.Equal(1, PlayerPrefs.GetInt("mammuthDayPlayed"));
 		GoHome();
-		NoException();
+		NoErrors();
 	}
 
 	[Theory]
@@ -275,7 +261,7 @@ public class MinigameTests : GameTest
 		BreakTheBlock(Pickaxe(seed));
 		Assert.Equal(1, PlayerPrefs.GetInt(key));
 		Assert.Equal(0, PlayerPrefs.GetInt("money"));
-		NoException();
+		NoErrors();
 	}
 
 	[Fact]
@@ -291,7 +277,7 @@ public class MinigameTests : GameTest
 		Assert.True(game.BLOC.GetComponent<Renderer>().enabled);
 		Assert.StartsWith("Time's up!", Text("titre"));
 		Assert.Equal(40, PlayerPrefs.GetInt("money"));
-		NoException();
+		NoErrors();
 	}
 
 	// ---- jackpot ----
@@ -316,10 +302,16 @@ public class MinigameTests : GameTest
 		Loop.RunSeconds(2f);
 	}
 
+	// The lever's "play" has no receiver among the game's scripts (its animation is not in the sources): Unity logs that, and nothing else is logged.
+	static void LeverOnly()
+	{
+		Assert.Equal(new[] { "Error: SendMessage play has no receiver!" }, Debug.messages.Where(m => m.StartsWith("Error") || m.Contains("Exception:")));
+	}
+
 	/// <summary>The jackpot scene with the reels' starting angles drawn from the seed (UnityEngine.Random.Range in Start).</summary>
 	static jackpotScript Jackpot(int seed)
 	{
-		Arrive("jackpot");
+		Level("jackpot");
 		Random.InitState(seed);
 		jackpotScript game = JackpotScene();
 		PlayJackpot(game);
@@ -341,7 +333,7 @@ public class MinigameTests : GameTest
 		Assert.Equal("2", Text("diamondText"));
 		Assert.Equal(1, PlayerPrefs.GetInt("casinoDayPlayed"));
 		GoHome();
-		NoException();
+		LeverOnly();
 	}
 
 	[Fact]
@@ -352,6 +344,6 @@ public class MinigameTests : GameTest
 		Assert.Equal(1000 + 300 + 100, PlayerPrefs.GetInt("money"));
 		Assert.Equal(0, PlayerPrefs.GetInt("diamond"));
 		Assert.Equal(1000f, GameObject.Find("blocDiamond").transform.localPosition.x);
-		NoException();
+		LeverOnly();
 	}
 }
