@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class AchievementTests : GameTest
+public class AchievementTests : MapTest
 {
 	/// <summary>The boot's persistent managers, up to the title screen; returns the achievementManager.</summary>
 	static achievementManager Managers()
@@ -31,7 +31,7 @@ public class AchievementTests : GameTest
 		Assert.Equal(new[] { "1_achievement_done" }, GameObject.Find("unityAnalytics").GetComponent<unityAnalytics>().events);
 		Assert.Empty(GameObject.Find("googlePlay").GetComponent<googlePlayServices>().requests);
 		RunUntil(() => GameObject.Find("popupAchievement") == null);
-		PopupTests.NoErrors();
+		NoErrors();
 	}
 
 	[Fact]
@@ -41,7 +41,7 @@ public class AchievementTests : GameTest
 		PlayerPrefs.SetInt("distance_2", 2);
 		PlayerPrefs.SetString("activeMission", "mission_piece_1,mission_bidon_1,mission_looping_1");
 		PlayerPrefs.SetInt("mission_piece_1", 5);
-		mapScript map = PopupTests.Map(0, 0);
+		mapScript map = Map(0, 0);
 		map.switchAchievement("achievement");
 		Loop.Run(3);
 
@@ -68,7 +68,7 @@ public class AchievementTests : GameTest
 		Loop.Run(3);
 		Click(GameObject.Find("achievement/btClose"));
 		RunUntil(() => GameObject.Find("achievement") == null);
-		PopupTests.NoErrors();
+		NoErrors();
 	}
 
 	[Fact]
@@ -76,7 +76,7 @@ public class AchievementTests : GameTest
 	{
 		PlayerPrefs.SetInt("distance_5", 1);
 		PlayerPrefs.SetInt("altitude_1", 1);
-		mapScript map = PopupTests.Map(0, 0);
+		mapScript map = Map(0, 0);
 		map.updateAchievementNotification();
 		Assert.Equal("2", Text(GameObject.Find("notification"), "nb"));
 		map.switchAchievement("achievement");
@@ -96,14 +96,14 @@ public class AchievementTests : GameTest
 		Click(altitude.transform.Find("claim").gameObject);
 		Assert.Equal(100, PlayerPrefs.GetInt("money"));
 		RunUntil(() => GameObject.Find("coin2DShop(Clone)") == null && GameObject.Find("diamond2DShop(Clone)") == null);
-		PopupTests.NoErrors();
+		NoErrors();
 	}
 
 	[Fact]
 	public void UnlockedEndingsReplayOnTheMapAndTheIntroVideoLoads()
 	{
 		PlayerPrefs.SetInt("endEarth", 1);
-		mapScript map = PopupTests.Map(0, 0);
+		mapScript map = Map(0, 0);
 		map.switchAchievement("achievement");
 		Loop.Run(3);
 
@@ -117,7 +117,7 @@ public class AchievementTests : GameTest
 		RunUntil(() => !map.inAnimation);
 		Click(GameObject.Find("achievement/videos/v0"));
 		RunUntil(() => Application.loadedLevelName == "loaderVideo");
-		PopupTests.NoErrors();
+		NoErrors();
 	}
 
 	[Fact]
@@ -141,12 +141,12 @@ public class AchievementTests : GameTest
 		PlayerPrefs.SetString("challengeToDo", "challenge_3a");
 		PlayerPrefs.SetInt("challengeActif", 1);
 		PlayerPrefs.SetInt("challengeDay", System.DateTime.Now.AddDays(-1).Day);
-		mapScript map = PopupTests.Map(0, 0);
+		mapScript map = Map(0, 0);
 		map.setPopup("challenge");
 		RunUntil(() => GameObject.Find("prixChallenge") != null && Text(GameObject.Find("popup"), "prixChallenge") == "100");
 		Assert.Equal(0, PlayerPrefs.GetInt("challengeActif"));
 		Assert.Equal(System.DateTime.Now.Day, PlayerPrefs.GetInt("challengeDay"));
 		Assert.StartsWith("challenge_1", PlayerPrefs.GetString("challengeToDo"));
-		PopupTests.NoErrors();
+		NoErrors();
 	}
 }

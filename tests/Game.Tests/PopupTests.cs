@@ -3,82 +3,18 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>popupManager's popups and actionManager's idle prompt, on the managers that the boot leaves.</summary>
-public class PopupTests : GameTest
+public class PopupTests : MapTest
 {
-	// The boot to "intro", then the level asked for with its "fade".
-	private static void Level(string level)
-	{
-		Scenes.Boot();
-		RunUntil(() => Application.loadedLevelName == "intro");
-		Application.LoadLevel(level);
-		Loop.Frame();
-		var fadeObject = new GameObject("fade");
-		fadeObject.AddComponent<GUITexture>().color = new Color(0, 0, 0, 0);
-		fadeObject.AddComponent(typeof(fade));
-	}
-
-	private static GameObject Gui(string name, Transform parent = null)
-	{
-		var go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent;
-		go.AddComponent<GUITexture>();
-		go.AddComponent<GUIText>();
-		return go;
-	}
-
-	// "newMap": mapScript on the main camera with what the popups' calls read, as its Start leaves it (its own
-	// Start and Update are the map's tests'); the money bars with their UIcoinEffect; the achievement badge; "MAP" with a flag island.
-	internal static mapScript Map(int money, int diamond)
-	{
-		Level("newMap");
-		var cam = new GameObject("Main Camera") { tag = "MainCamera" };
-		cam.SetActive(false);
-		cam.AddComponent<Camera>();
-		var map = (mapScript)cam.AddComponent(typeof(mapScript));
-		map.enabled = false;
-		map.btGamecenter = Gui("btGamecenter");
-		map.moneyText = Gui("moneyText");
-		map.diamondText = Gui("diamondText");
-		map.blocDistance = Gui("blocDistance");
-		map.blockNav = Gui("blockNav");
-		map.btHome = Gui("btHome", Gui("home").transform);
-		map.btRampe = Gui("btRampe", Gui("rampe").transform);
-		map.btAchievement = Gui("btAchievement", Gui("blocAchievement").transform);
-		Gui("nb", Gui("notification", map.btAchievement.transform.parent).transform);
-		map.plusMoney = Gui("plusMoney").GetComponent<GUITexture>();
-		map.plusDiamant = Gui("plusDiamant").GetComponent<GUITexture>();
-		foreach (string bar in new[] { "coinBarre", "diamondBarre" }) Gui(bar).AddComponent(typeof(UIcoinEffect));
-		cam.SetActive(true);
-		var island = new GameObject("ile", typeof(Renderer));
-		island.SetActive(false);
-		island.transform.parent = new GameObject("MAP").transform;
-		var ile = (ile)island.AddComponent(typeof(ile));
-		ile.enabled = false;
-		ile.isOnTheWay = true;
-		ile.obIle = island;
-		island.SetActive(true);
-		map.setMoney(money, true);
-		map.setDiamond(diamond, true);
-		return map;
-	}
-
 	private static void Open(string kind)
 	{
 		GameObject.Find("popupManager").SendMessage("setPopup", kind);
 		RunUntil(() => GameObject.Find("popup") != null && Time.timeScale == 0f);
 	}
 
-	private static string Text(string name) { return GameObject.Find(name).GetComponent<GUIText>().text; }
-
 	private static void Press(string button)
 	{
 		Click(GameObject.Find(button));
 		Loop.Run(15);
-	}
-
-	internal static void NoErrors()
-	{
-		Assert.False(Debug.messages.Any(m => m.StartsWith("Error") || m.Contains("Exception:")), string.Join("\n", Debug.messages));
 	}
 
 	// Waits until the popup shows the text (in texte_popup_T unless another field is named).
