@@ -33,6 +33,13 @@ public static class Scenes
 		var fadeObject = new GameObject("fade");
 		fadeObject.AddComponent<GUITexture>().color = new Color(0, 0, 0, 1);
 		fadeObject.AddComponent(typeof(fade));
+		Services();
+		return screen;
+	}
+
+	/// <summary>The boot scene's service objects that live on through every scene (DontDestroyOnLoad).</summary>
+	public static void Services()
+	{
 		new GameObject("timeManager").AddComponent(typeof(timeManager));
 		new GameObject("fyberPlugin").AddComponent(typeof(fyberPlugin));
 		new GameObject("unityAnalytics").AddComponent(typeof(unityAnalytics));
@@ -40,6 +47,5 @@ public static class Scenes
 		googlePlay.AddComponent(typeof(googlePlayInfo));
 		googlePlay.AddComponent(typeof(googlePlayServices));
 		new GameObject("gamecenter").AddComponent(typeof(gameCenter));
-		return screen;
 	}
 }

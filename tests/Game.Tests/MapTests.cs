@@ -1,0 +1,206 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Stands in for the shop prefab (obShop): records what the map hands to the shop it opens.</summary>
+public class ShopProbe : MonoBehaviour
+{
+	public UnityScript.Lang.Array received;
+	public virtual void initShop(UnityScript.Lang.Array ar) { received = ar; }
+}
+
+public class MapTests : GameTest
+{
+	// HUD objects: mapScript's field, and the object's name where the scene named it otherwise.
+	private static readonly string[] buttons = { "btPlay", "btHome", "btRampe", "btClassement", "btAchievement", "btClose", "btGamecenter",
+		"pin0:shortcut0", "pin1:shortcut1", "pin2:shortcut2", "pin3:shortcut3", "btDistance:DISTANCE", "btPlusDiamond", "btPlusMoney:btPlus",
+		"plusMoney:plus", "plusDiamant:plusD", "slot0", "slot1", "slot2", "slot3", "slot4", "moneybarFond", "diamondbarFond" };
+	private static readonly string[] others = { "blockNav", "blocDistance", "containerClose", "containerGC", "containerAchievement", "homeBar",
+		"rampeBar", "saver0", "saver1", "saver2", "saver3", "notifVideo", "bonusIG", "pingu", "water5", "txtDistance", "txtDistanceOmbre",
+		"moneyText", "diamondText", "txtNotifVideo", "txtOmbreNotifVideo" };
+	// Islands: object name, then the shop (hotspot) it links to; "ile1" is the flag island at the end of path0.
+	private static readonly string[] islands = { "planeurs", "memory", "pickaxe:mammuth", "casino", "challenge", "igloo:igloolab", "news",
+		"goodies", "leaderboard:social", "ile1" };
+
+	private mapScript map;
+	private readonly Dictionary<string, GameObject> objects = new Dictionary<string, GameObject>();
+
+	/// <summary>The scene "newMap" as its file held it: the boot's service objects, the HUD (GUITextures in two rows), the map
+	/// root lying flat with the main camera (mapScript) and the islands, the penguin and the paths path0..path8.</summary>
+	private mapScript NewMap()
+	{
+		Scenes.Services();
+		GameObject.Find("timeManager").SendMessage("getTime");
+		foreach (string name in new[] { "fade", "fadeMomAndDad" }) new GameObject(name, typeof(GUITexture), typeof(fade)).GetComponent<GUITexture>().color = Color.clear;
+		new GameObject("coinBarre", typeof(GUITexture), typeof(UIcoinEffect));
+		var shop = new GameObject("shopPrefab", typeof(ShopProbe));
+		var root = new GameObject("MAP");
+		root.SetActive(false);
+		root.transform.rotation = Quaternion.Euler(90, 0, 0);
+		var cam = new GameObject("Main Camera", typeof(Camera), typeof(AudioSource)) { tag = "MainCamera" };
+		cam.transform.parent = root.transform;
+		cam.transform.localPosition = new Vector3(0, 0, -10);
+		cam.camera.orthographic = true;
+		map = (mapScript)cam.AddComponent(typeof(mapScript));
+		map.obShop = shop;
+		for (int i = 0; i < buttons.Length + others.Length; i++)
+		{
+			string[] names = (i < buttons.Length ? buttons[i] : others[i - buttons.Length]).Split(':');
+			var go = new GameObject(names[names.Length - 1], i < buttons.Length ? typeof(GUITexture) : names[0].StartsWith("txt") || names[0].EndsWith("Text") ? typeof(GUIText) : typeof(Renderer));
+			go.transform.position = new Vector3(0.05f + 0.09f * (i % 11), i < 11 ? 0.04f : 0.96f, 0);
+			go.transform.localScale = new Vector3(0.06f, 0.06f, 1);
+			objects[names[0]] = go;
+			FieldInfo f = typeof(mapScript).GetField(names[0]);
+			if (f != null) f.SetValue(map, f.FieldType == typeof(GameObject) ? go : (object)go.GetComponent(f.FieldType));
+		}
+		map.listCategorieStuff = new GameObject[5];
+		for (int i = 0; i < 5; i++) Child(map.listCategorieStuff[i] = objects["slot" + i], "img", typeof(GUITexture));
+		foreach (string text in new[] { "moneyText", "diamondText" }) Child(objects[text], "shadow", typeof(GUIText));
+		Child(Child(Child(objects["containerAchievement"], "notification", typeof(notificationAnimation)), "count", typeof(GUIText)), "shadow", typeof(GUIText));
+		foreach (string[] pair in new[] { new[] { "btHome", "homeBar" }, new[] { "btRampe", "rampeBar" }, new[] { "btAchievement", "containerAchievement" },
+			new[] { "btClose", "containerClose" }, new[] { "btGamecenter", "containerGC" }, new[] { "txtNotifVideo", "notifVideo" }, new[] { "txtOmbreNotifVideo", "notifVideo" } })
+			objects[pair[0]].transform.parent = objects[pair[1]].transform;
+		map.textureBoosterIG = new Texture2D[] { new Texture2D(), new Texture2D(), new Texture2D() };
+		map.listDistance = new float[9];
+		for (int k = 0; k < 9; k++)
+		{
+			var path = (iTweenPath)new GameObject("path" + k).AddComponent(typeof(iTweenPath));
+			path.pathName = "path" + k;
+			path.nodes = new List<Vector3> { new Vector3(4 * k, 0, 0), new Vector3(4 * k + 2, 0, 0), new Vector3(4 * k + 4, 0, 0) };
+		}
+		foreach (string spec in islands)
+		{
+			string[] names = spec.Split(':');
+			var island = Child(root, names[0], typeof(BoxCollider));
+			var scene = (ile)island.AddComponent(typeof(ile));
+			scene.typeShop = scene.linkShop = scene.shopContent = names[names.Length - 1];
+			scene.textureName = names[0] == "planeurs" ? "hotspot_gliders" : "hotspot_" + names[0];
+			scene.isOnTheWay = names[0] == "ile1";
+			scene.idWorld = scene.isOnTheWay ? 1 : 0;
+			island.transform.localPosition = new Vector3(4, 0.5f, 0);
+			foreach (FieldInfo f in typeof(ile).GetFields())
+				if (f.FieldType == typeof(GameObject) || f.FieldType == typeof(TextMesh))
+				{
+					var part = Child(island, f.Name == "obNew" ? "NEW" : f.Name, typeof(Renderer), typeof(TextMesh));
+					f.SetValue(scene, f.FieldType == typeof(GameObject) ? part : (object)part.GetComponent<TextMesh>());
+				}
+			objects[names[0]] = island;
+		}
+		root.SetActive(true);
+		return map;
+	}
+
+	private static GameObject Child(GameObject parent, string name, params System.Type[] types)
+	{
+		var go = new GameObject(name, types);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	/// <summary>The player's progress as the last runs and the last map visit saved it (the map's tutorial was seen then).</summary>
+	private static void Progress(int oldDistance, int distance, int level)
+	{
+		PlayerPrefs.SetInt("hotspot_gliders", 1);
+		PlayerPrefs.SetInt("cumuleOldDistance", oldDistance);
+		PlayerPrefs.SetInt("cumuleDistance", distance);
+		PlayerPrefs.SetInt("currentSaveWorld", level);
+	}
+
+	private void Arrive() { RunUntil(() => map.allLoaded); Loop.Run(20); }
+
+	private static void NoException()
+	{
+		System.IO.File.WriteAllLines("/tmp/maplog.txt", Debug.messages);
+		Assert.DoesNotContain(Debug.messages, m => m.Contains("Exception") || m.StartsWith("Error"));
+	}
+
+	[Fact]
+	public void ArrivalCreatesTheManagersAndShowsTheSavedProgress()
+	{
+		Progress(10000, 10000, 1);
+		foreach (string key in new[] { "ileTune1", "haveBooster0", "haveBooster2", "hotspot_ramps", "distance_2" }) PlayerPrefs.SetInt(key, 1);
+		PlayerPrefs.SetInt("money", 1234);
+		PlayerPrefs.SetInt("diamond", 7);
+		NewMap();
+		Arrive();
+		foreach (string name in new[] { "localizationManager", "popupManager", "parameterManager", "achievementManager", "actionManager", "IAPmanager", "FACEBOOK" })
+			Assert.True(GameObject.Find(name) != null, name);
+		Assert.Equal("1,234", map.moneyText.guiText.text);
+		Assert.Equal("1,234", map.moneyText.transform.GetChild(0).guiText.text);
+		Assert.Equal("7", map.diamondText.guiText.text);
+		Assert.Equal("10,000 M", map.txtDistance.text);
+		Assert.Equal(4 + 4 / 3f, map.pingu.transform.position.x, 3);
+		Assert.Equal(new[] { 0.5f, 0.5f, 0.5f, 0f }, new[] { map.pin0, map.pin1, map.pin2, map.pin3 }.Select(p => p.guiTexture.color.a));
+		Assert.Equal(2, GameObject.Find("bonusIG").transform.childCount);
+		Assert.Equal(0f, objects["rampeBar"].transform.position.x);
+		Assert.Equal("1", objects["containerAchievement"].transform.Find("notification/count").guiText.text);
+		NoException();
+	}
+
+	[Fact]
+	public void DragAndShortcutsMoveTheCamera()
+	{
+		Progress(10000, 10000, 1);
+		NewMap();
+		Arrive();
+		Click(map.pin0);
+		Loop.Run(40);
+		Assert.Equal(new Vector3(2.357f, 1.24f, -10), map.transform.localPosition);
+		Input.mousePosition = new Vector3(512, 384, 0);
+		Input.SetMouseButton(0, true);
+		for (int i = 0; i < 20; i++) { Loop.Frame(); Input.mousePosition += new Vector3(-10, 0, 0); }
+		Input.SetMouseButton(0, false);
+		Loop.Run(20);
+		Assert.True(map.transform.localPosition.x > 3.357f, "dragged to " + map.transform.localPosition);
+		NoException();
+	}
+
+	[Theory]
+	[InlineData("btPlay", "Game")]
+	[InlineData("btHome", "intro")]
+	[InlineData(null, "intro")]
+	public void ButtonsAndEscapeLeaveTheMap(string button, string level)
+	{
+		NewMap();
+		Arrive();
+		if (button == null) Input.PressKey(KeyCode.Escape);
+		else Click(objects[button]);
+		RunUntil(() => Application.loadedLevelName == level, 100);
+		NoException();
+	}
+
+	[Fact]
+	public void EquipmentSlotsOpenTheShopOnTheirCategory()
+	{
+		PlayerPrefs.SetString("planeursBought", "glider_1");
+		NewMap();
+		Arrive();
+		Click(map.listCategorieStuff[2]);
+		Loop.Run(20);
+		Assert.False(map.shopOpen);
+		Click(map.listCategorieStuff[0]);
+		Loop.Run(20);
+		Assert.Equal(new object[] { "planeurs", "planeurs", true, "planeurs" }, GameObject.Find("shop").GetComponent<ShopProbe>().received.Cast<object>().ToArray());
+		Assert.Same(map.selectedStuff, map.listCategorieStuff[0].guiTexture.texture);
+		NoException();
+	}
+
+	[Theory]
+	[InlineData("btPlusMoney", "", "coinShop")]
+	[InlineData("btPlusDiamond", "", "diamondShop")]
+	[InlineData(null, "shopTune", "coinShop")]
+	[InlineData(null, "shopDiamond", "diamondShop")]
+	public void PlusButtonsAndInitMenuOpenTheMoneyShops(string button, string initMenu, string shop)
+	{
+		PlayerPrefs.SetString("initMenu", initMenu);
+		NewMap();
+		Arrive();
+		if (button != null) Click(objects[button]);
+		Loop.Run(20);
+		Assert.True(GameObject.Find(shop) != null);
+		Assert.Equal(shop, map.inscreenName);
+		NoException();
+	}
+}
