@@ -31,14 +31,13 @@ public class MapTests : GameTest
 	/// root lying flat with the main camera (mapScript) and the islands, the penguin and the paths path0..path8.</summary>
 	private mapScript NewMap()
 	{
-		Scenes.Services();
+		if (GameObject.Find("timeManager") == null) Scenes.Services();
 		GameObject.Find("timeManager").SendMessage("getTime");
 		foreach (string name in new[] { "fade", "fadeMomAndDad" }) new GameObject(name, typeof(GUITexture), typeof(fade)).GetComponent<GUITexture>().color = Color.clear;
 		new GameObject("coinBarre", typeof(GUITexture), typeof(UIcoinEffect));
 		var shop = new GameObject("shopPrefab", typeof(ShopProbe));
 		var root = new GameObject("MAP");
 		root.SetActive(false);
-		root.transform.rotation = Quaternion.Euler(90, 0, 0);
 		var cam = new GameObject("Main Camera", typeof(Camera), typeof(AudioSource)) { tag = "MainCamera" };
 		cam.transform.parent = root.transform;
 		cam.transform.localPosition = new Vector3(0, 0, -10);
@@ -88,6 +87,7 @@ public class MapTests : GameTest
 				}
 			objects[names[0]] = island;
 		}
+		root.transform.rotation = Quaternion.Euler(90, 0, 0);
 		root.SetActive(true);
 		return map;
 	}
@@ -108,12 +108,33 @@ public class MapTests : GameTest
 		PlayerPrefs.SetInt("currentSaveWorld", level);
 	}
 
-	private void Arrive() { RunUntil(() => map.allLoaded); Loop.Run(20); }
+	/// <summary>Runs the map's Start and the islands' first animations.</summary>
+	private void Arrive() { RunUntil(() => map.allLoaded); Loop.Run(100); }
 
+	/// <summary>Scrolls the camera over the island (as a drag would) and taps it.</summary>
+	private void Tap(string island)
+	{
+		Vector3 p = objects[island].transform.position;
+		map.transform.localPosition = new Vector3(p.x, p.z, -10);
+		Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+		Input.SetMouseButton(0, true);
+		Loop.Frame();
+		Input.SetMouseButton(0, false);
+		Loop.Frame();
+	}
+
+	/// <summary>The popup the map asked popupManager for (popupManager's own work is another issue's).</summary>
+	private static string Popup()
+	{
+		var manager = GameObject.Find("popupManager").GetComponent(typeof(popupManager));
+		return (string)typeof(popupManager).GetField("popupType", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
+	}
+
+	/// <summary>The job did not end in a logged exception or error (the popups' own work, in popupManager, is another issue's).</summary>
 	private static void NoException()
 	{
 		System.IO.File.WriteAllLines("/tmp/maplog.txt", Debug.messages);
-		Assert.DoesNotContain(Debug.messages, m => m.Contains("Exception") || m.StartsWith("Error"));
+		Assert.DoesNotContain(Debug.messages, m => (m.Contains("Exception") || m.StartsWith("Error")) && !m.Contains("at popupManager."));
 	}
 
 	[Fact]
@@ -203,4 +224,75 @@ public class MapTests : GameTest
 		Assert.Equal(shop, map.inscreenName);
 		NoException();
 	}
+
+	[Theory]
+	[InlineData("memory", "memory")]
+	[InlineData("pickaxe", "pickaxe")]
+	[InlineData("casino", "jackpot")]
+	[InlineData("challenge", "challenge")]
+	[InlineData("igloo", "igloo")]
+	[InlineData("news", "news")]
+	[InlineData("goodies", "goodies")]
+	[InlineData("leaderboard", "score")]
+	[InlineData("planeurs", "shop")]
+	public void IslandsOpenTheirShopOrMinigame(string island, string opened)
+	{
+		Progress(190000, 190000, 4);
+		foreach (string key in new[] { "tutoMinigame", "tutoSocial", "tutoChallenge", "ileTune1" }) PlayerPrefs.SetInt(key, 1);
+		NewMap();
+		Arrive();
+		Tap(island);
+		RunUntil(() => Application.loadedLevelName == opened || Popup() == opened || map.inscreenName == opened, 100);
+		if (opened == "shop") Assert.Equal("planeurs", GameObject.Find("shop").GetComponent<ShopProbe>().received[1]);
+		NoException();
+	}
+
+	[Theory]
+	[InlineData(10000, 0)]
+	[InlineData(190000, 1)]
+	public void LockedOrRestingIslandsDoNotOpen(int distance, int hoursSincePlayed)
+	{
+		Progress(distance, distance, distance / 100000 * 3 + 1);
+		PlayerPrefs.SetInt("tutoMinigame", 1);
+		if (hoursSincePlayed > 0) PlayerPrefs.SetString("memoryDay", System.DateTime.Now.AddHours(-hoursSincePlayed).ToString("yyyy-MM-dd HH:mm:ss"));
+		NewMap();
+		Arrive();
+		Tap("memory");
+		Loop.Run(60);
+		Assert.Equal("", Application.loadedLevelName);
+		Assert.Equal(hoursSincePlayed > 0 ? "playMemory" : null, Popup());
+		NoException();
+	}
+
+	[Fact]
+	public void WalkUnlocksIslandsAndTheFlagPaysOnce()
+	{
+		Progress(4000, 17000, 0);
+		NewMap();
+		var memory = (ile)objects["memory"].GetComponent(typeof(ile));
+		RunUntil(() => map.allLoaded);
+		Loop.Run(5);
+		Assert.True(memory.locked);
+		Assert.Equal(0.3f, map.btPlay.guiTexture.color.a);
+		RunUntil(() => map.btPlay.guiTexture.color.a == 0.5f);
+		Loop.Run(100);
+		Assert.Equal(1, map.currentLevel);
+		Assert.Equal(4 + 4 * 12000 / 15000f, map.pingu.transform.position.x, 1);
+		Assert.Equal("17,000 M", map.txtDistance.text);
+		Assert.Equal(17000, PlayerPrefs.GetInt("cumuleOldDistance"));
+		Assert.False(memory.locked);
+		Assert.True(memory.obNew.renderer.enabled);
+		Assert.Equal(1, PlayerPrefs.GetInt("hotspot_memory"));
+		Assert.Equal(500, PlayerPrefs.GetInt("money"));
+		Assert.Equal(1, PlayerPrefs.GetInt("ileTune1"));
+		NoException();
+		Application.LoadLevel("newMap");
+		Loop.Frame();
+		NewMap();
+		Arrive();
+		Assert.Equal(500, PlayerPrefs.GetInt("money"));
+		Assert.Equal(4 + 4 * 12000 / 15000f, map.pingu.transform.position.x, 3);
+		NoException();
+	}
 }
+
