@@ -128,6 +128,7 @@ namespace UnityEngine
 			Resume(Ready);
 			foreach (MonoBehaviour mb in live) if (mb.started && Runs(mb)) Call(mb, "LateUpdate", null, false);
 			foreach (MonoBehaviour mb in live) if (mb.started && Runs(mb)) Call(mb, "OnGUI", null, false);
+			DestroyPending(); // objects destroyed during the frame are gone before its end, as in Unity
 			Resume(c => c.wait is WaitForEndOfFrame);
 			DestroyPending();
 			LoadPending();

@@ -111,6 +111,8 @@ public class MapTests : GameTest
 	/// <summary>Runs the map's Start and the islands' first animations.</summary>
 	private void Arrive() { RunUntil(() => map.allLoaded); Loop.Run(100); }
 
+	private static string HoursAgo(int hours) { return System.DateTime.Now.AddHours(-hours).ToString("yyyy-MM-dd HH:mm:ss"); }
+
 	/// <summary>Scrolls the camera over the island (as a drag would) and taps it.</summary>
 	private void Tap(string island)
 	{
@@ -254,7 +256,7 @@ public class MapTests : GameTest
 	{
 		Progress(distance, distance, distance / 100000 * 3 + 1);
 		PlayerPrefs.SetInt("tutoMinigame", 1);
-		if (hoursSincePlayed > 0) PlayerPrefs.SetString("memoryDay", System.DateTime.Now.AddHours(-hoursSincePlayed).ToString("yyyy-MM-dd HH:mm:ss"));
+		if (hoursSincePlayed > 0) PlayerPrefs.SetString("memoryDay", HoursAgo(hoursSincePlayed));
 		NewMap();
 		Arrive();
 		Tap("memory");
@@ -294,5 +296,96 @@ public class MapTests : GameTest
 		Assert.Equal(4 + 4 * 12000 / 15000f, map.pingu.transform.position.x, 3);
 		NoException();
 	}
-}
 
+	[Fact]
+	public void DailyGiftIsCollectedAndTheReminderScheduled()
+	{
+		Progress(10000, 10000, 1);
+		PlayerPrefs.SetInt("playFirstTime", 1);
+		PlayerPrefs.SetInt("ileTune1", 1);
+		PlayerPrefs.SetString("dailyGift", HoursAgo(25));
+		var notifications = Prime31.androidLocalNotif.notifications;
+		int count = notifications.Count;
+		NewMap();
+		RunUntil(() => GameObject.Find("enveloppe(Clone)") != null);
+		Loop.Run(30);
+		Click(GameObject.Find("enveloppe(Clone)").transform.GetChild(0).gameObject);
+		RunUntil(() => GameObject.Find("enveloppe(Clone)") == null);
+		Loop.Run(30);
+		Click(GameObject.Find("btCollecteMomAndDad"));
+		RunUntil(() => notifications.Count > count);
+		int gift = PlayerPrefs.GetInt("money");
+		Assert.InRange(gift, 2 * 50, 2 * 150);
+		Assert.Equal(gift.ToString(), map.moneyText.guiText.text);
+		Assert.Equal(24 * 3600, notifications[count].secondsFromNow);
+		Assert.Equal(System.DateTime.Now.Date, System.DateTime.Parse(PlayerPrefs.GetString("dailyGift")).Date);
+		Assert.Null(GameObject.Find("popupGift"));
+		NoException();
+	}
+
+	[Theory]
+	[InlineData(false, 25)]
+	[InlineData(true, 1)]
+	public void DailyGiftStaysHiddenOfflineOrBeforeItsDelay(bool online, int hoursSinceLast)
+	{
+		Progress(10000, 10000, 1);
+		PlayerPrefs.SetInt("playFirstTime", 1);
+		PlayerPrefs.SetString("dailyGift", HoursAgo(hoursSinceLast));
+		if (!online) Application.internetReachability = NetworkReachability.NotReachable;
+		NewMap();
+		Arrive();
+		Assert.Null(GameObject.Find("enveloppe(Clone)"));
+		Assert.Equal(HoursAgo(hoursSinceLast).Substring(0, 13), PlayerPrefs.GetString("dailyGift").Substring(0, 13));
+		NoException();
+	}
+
+	[Fact]
+	public void ResumeChecksTheGiftAgainAndTheVideoButton()
+	{
+		Progress(10000, 10000, 1);
+		PlayerPrefs.SetInt("playFirstTime", 1);
+		PlayerPrefs.SetInt("tutoDiamond", 1);
+		PlayerPrefs.SetString("dailyGift", HoursAgo(1));
+		NewMap();
+		Arrive();
+		map.SendMessage("videoAvalaible", true);
+		Assert.True(map.notifVideo.activeSelf);
+		Assert.Equal("!", map.txtNotifVideo.text);
+		GameObject root = map.transform.parent.gameObject;
+		root.BroadcastMessage("OnApplicationPause", false);
+		Assert.False(map.notifVideo.activeSelf);
+		PlayerPrefs.SetString("dailyGift", HoursAgo(25));
+		root.BroadcastMessage("OnApplicationPause", false);
+		RunUntil(() => GameObject.Find("enveloppe(Clone)") != null);
+		NoException();
+	}
+
+	[Theory]
+	[InlineData("memory", "tutoMinigame", "404", "memory")]
+	[InlineData("challenge", "tutoChallenge", "405 406", "challenge")]
+	[InlineData("leaderboard", "tutoSocial", "408", "score")]
+	[InlineData("planeurs", "hotspot_gliders", "402", "shop")]
+	[InlineData(null, "tutoDiamond", "418 419 420", "coinShop")]
+	public void TutorialsShowTheirPopupsOnFirstVisits(string island, string key, string texts, string opened)
+	{
+		Progress(190000, 190000, 4);
+		foreach (string seen in new[] { "tutoMinigame", "tutoSocial", "tutoChallenge", "tutoDiamond", "ileTune1" }) PlayerPrefs.SetInt(seen, 1);
+		PlayerPrefs.SetInt(key, 0);
+		PlayerPrefs.SetInt("distance_1", 2);
+		NewMap();
+		Arrive();
+		if (island != null && island != "planeurs") Tap(island);
+		var loca = (localizationManager)GameObject.Find("localizationManager").GetComponent(typeof(localizationManager));
+		string[] steps = texts.Split(' ');
+		for (int i = 0; i < steps.Length; i++)
+		{
+			RunUntil(() => GameObject.Find("texte_tuto")?.guiText.text == (string)loca.getTextLocalized("localization_" + steps[i]), 100);
+			Assert.Equal(1, PlayerPrefs.GetInt(key));
+			if (island == "planeurs") Tap(island);
+			else Click(i == 0 && island == null ? map.btPlusMoney : GameObject.Find("btTuto"));
+		}
+		RunUntil(() => Application.loadedLevelName == opened || Popup() == opened || map.inscreenName == opened, 100);
+		RunUntil(() => !map.inTutorial || opened == "memory", 100);
+		NoException();
+	}
+}
