@@ -20,9 +20,9 @@ public class MapTests : GameTest
 	private static readonly string[] others = { "blockNav", "blocDistance", "containerClose", "containerGC", "containerAchievement", "homeBar",
 		"rampeBar", "saver0", "saver1", "saver2", "saver3", "notifVideo", "bonusIG", "pingu", "water5", "txtDistance", "txtDistanceOmbre",
 		"moneyText", "diamondText", "txtNotifVideo", "txtOmbreNotifVideo" };
-	// Islands: object name, then the shop (hotspot) it links to; "ile1" is the flag island at the end of path0.
+	// Islands: object name, then the shop (hotspot) it links to; the flag islands ile1..ile9 stand at the ends of path0..path8.
 	private static readonly string[] islands = { "planeurs", "memory", "pickaxe:mammuth", "casino", "challenge", "igloo:igloolab", "news",
-		"goodies", "leaderboard:social", "ile1" };
+		"goodies", "leaderboard:social", "ile1", "ile2", "ile3", "ile4", "ile5", "ile6", "ile7", "ile8", "ile9" };
 
 	private mapScript map;
 	private readonly Dictionary<string, GameObject> objects = new Dictionary<string, GameObject>();
@@ -76,9 +76,9 @@ public class MapTests : GameTest
 			var scene = (ile)island.AddComponent(typeof(ile));
 			scene.typeShop = scene.linkShop = scene.shopContent = names[names.Length - 1];
 			scene.textureName = names[0] == "planeurs" ? "hotspot_gliders" : "hotspot_" + names[0];
-			scene.isOnTheWay = names[0] == "ile1";
-			scene.idWorld = scene.isOnTheWay ? 1 : 0;
-			island.transform.localPosition = new Vector3(4, 0.5f, 0);
+			scene.isOnTheWay = names[0].StartsWith("ile");
+			scene.idWorld = scene.isOnTheWay ? int.Parse(names[0].Substring(3)) : 0;
+			island.transform.localPosition = new Vector3(4 * scene.idWorld, 0.5f, 0);
 			foreach (FieldInfo f in typeof(ile).GetFields())
 				if (f.FieldType == typeof(GameObject) || f.FieldType == typeof(TextMesh))
 				{
@@ -86,6 +86,16 @@ public class MapTests : GameTest
 					f.SetValue(scene, f.FieldType == typeof(GameObject) ? part : (object)part.GetComponent<TextMesh>());
 				}
 			objects[names[0]] = island;
+		}
+		foreach (System.Type type in new[] { typeof(requin), typeof(yoyoOcean), typeof(zoomInElastic), typeof(shinyRotate), typeof(arrowAnimation),
+			typeof(ballonAnimation), typeof(nuage), typeof(nuageLeave), typeof(shinySea), typeof(rendererOrNot) })
+		{
+			var decoration = Child(root, type.Name);
+			decoration.AddComponent<Renderer>();
+			var boat = (boatAnimation)decoration.AddComponent(typeof(boatAnimation));
+			foreach (FieldInfo f in typeof(boatAnimation).GetFields()) if (f.FieldType == typeof(Texture[])) f.SetValue(boat, new Texture[] { new Texture2D() });
+			decoration.AddComponent(type);
+			objects[type.Name] = decoration;
 		}
 		root.transform.rotation = Quaternion.Euler(90, 0, 0);
 		root.SetActive(true);
@@ -366,26 +376,41 @@ public class MapTests : GameTest
 	[InlineData("leaderboard", "tutoSocial", "408", "score")]
 	[InlineData("planeurs", "hotspot_gliders", "402", "shop")]
 	[InlineData(null, "tutoDiamond", "418 419 420", "coinShop")]
+	[InlineData("tutorialRampe", null, "675", null)]
+	[InlineData("tutorialPuppet", null, "676", null)]
 	public void TutorialsShowTheirPopupsOnFirstVisits(string island, string key, string texts, string opened)
 	{
 		Progress(190000, 190000, 4);
 		foreach (string seen in new[] { "tutoMinigame", "tutoSocial", "tutoChallenge", "tutoDiamond", "ileTune1" }) PlayerPrefs.SetInt(seen, 1);
-		PlayerPrefs.SetInt(key, 0);
+		if (key != null) PlayerPrefs.SetInt(key, 0);
 		PlayerPrefs.SetInt("distance_1", 2);
 		NewMap();
 		Arrive();
-		if (island != null && island != "planeurs") Tap(island);
+		if (island != null && island.StartsWith("tutorial")) map.StartCoroutine(island); // as the shop starts them
+		else if (island != null && island != "planeurs") Tap(island);
 		var loca = (localizationManager)GameObject.Find("localizationManager").GetComponent(typeof(localizationManager));
 		string[] steps = texts.Split(' ');
 		for (int i = 0; i < steps.Length; i++)
 		{
-			RunUntil(() => GameObject.Find("texte_tuto")?.guiText.text == (string)loca.getTextLocalized("localization_" + steps[i]), 100);
-			Assert.Equal(1, PlayerPrefs.GetInt(key));
+			RunUntil(() => GameObject.Find("texte_tuto")?.guiText.text == map.textSplitter((string)loca.getTextLocalized("localization_" + steps[i])), 100);
+			if (key != null) Assert.Equal(1, PlayerPrefs.GetInt(key));
 			if (island == "planeurs") Tap(island);
 			else Click(i == 0 && island == null ? map.btPlusMoney : GameObject.Find("btTuto"));
 		}
-		RunUntil(() => Application.loadedLevelName == opened || Popup() == opened || map.inscreenName == opened, 100);
+		RunUntil(() => opened == null || Application.loadedLevelName == opened || Popup() == opened || map.inscreenName == opened, 100);
 		RunUntil(() => !map.inTutorial || opened == "memory", 100);
+		NoException();
+	}
+
+	[Fact]
+	public void DecorationsAnimate()
+	{
+		NewMap();
+		Arrive();
+		Assert.True(objects["requin"].transform.position.x < 0);
+		Assert.NotEqual(0f, objects["yoyoOcean"].transform.localEulerAngles.x);
+		Assert.Equal(Vector2.one, (Vector2)objects["zoomInElastic"].transform.localScale);
+		Assert.NotNull(objects["requin"].renderer.material.mainTexture);
 		NoException();
 	}
 }
