@@ -29,8 +29,9 @@ public class MapTests : GameTest
 
 	/// <summary>The scene "newMap" as its file held it: the boot's service objects, the HUD (GUITextures in two rows), the map
 	/// root lying flat with the main camera (mapScript) and the islands, the penguin and the paths path0..path8.</summary>
-	private mapScript NewMap()
+	private void NewMap()
 	{
+		if (!PlayerPrefs.HasKey("sound")) PlayerPrefs.SetInt("sound", 1); // as the title sets it
 		if (GameObject.Find("timeManager") == null) Scenes.Services();
 		GameObject.Find("timeManager").SendMessage("getTime");
 		foreach (string name in new[] { "fade", "fadeMomAndDad" }) new GameObject(name, typeof(GUITexture), typeof(fade)).GetComponent<GUITexture>().color = Color.clear;
@@ -63,6 +64,7 @@ public class MapTests : GameTest
 			objects[pair[0]].transform.parent = objects[pair[1]].transform;
 		map.textureBoosterIG = new Texture2D[] { new Texture2D(), new Texture2D(), new Texture2D() };
 		map.listDistance = new float[9];
+		map.tabSound = Enumerable.Range(0, 14).Select(i => new AudioClip()).ToArray();
 		for (int k = 0; k < 9; k++)
 		{
 			var path = (iTweenPath)new GameObject("path" + k).AddComponent(typeof(iTweenPath));
@@ -99,7 +101,6 @@ public class MapTests : GameTest
 		}
 		root.transform.rotation = Quaternion.Euler(90, 0, 0);
 		root.SetActive(true);
-		return map;
 	}
 
 	private static GameObject Child(GameObject parent, string name, params System.Type[] types)
@@ -145,7 +146,6 @@ public class MapTests : GameTest
 	/// <summary>The job did not end in a logged exception or error (the popups' own work, in popupManager, is another issue's).</summary>
 	private static void NoException()
 	{
-		System.IO.File.WriteAllLines("/tmp/maplog.txt", Debug.messages);
 		Assert.DoesNotContain(Debug.messages, m => (m.Contains("Exception") || m.StartsWith("Error")) && !m.Contains("at popupManager."));
 	}
 
