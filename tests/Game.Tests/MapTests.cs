@@ -4,14 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Stands in for the shop prefab (obShop): records what the map hands to the shop it opens.</summary>
-public class ShopProbe : MonoBehaviour
-{
-	public UnityScript.Lang.Array received;
-	public virtual void initShop(UnityScript.Lang.Array ar) { received = ar; }
-}
-
-public class MapTests : GameTest
+public class MapTests : MapTest
 {
 	// HUD objects: mapScript's field, and the object's name where the scene named it otherwise.
 	private static readonly string[] buttons = { "btPlay", "btHome", "btRampe", "btClassement", "btAchievement", "btClose", "btGamecenter",
@@ -32,11 +25,12 @@ public class MapTests : GameTest
 	private void NewMap()
 	{
 		if (!PlayerPrefs.HasKey("sound")) PlayerPrefs.SetInt("sound", 1); // as the title sets it
+		Application.LoadLevel("newMap");
+		Loop.Frame();
 		if (GameObject.Find("timeManager") == null) Scenes.Services();
 		GameObject.Find("timeManager").SendMessage("getTime");
 		foreach (string name in new[] { "fade", "fadeMomAndDad" }) new GameObject(name, typeof(GUITexture), typeof(fade)).GetComponent<GUITexture>().color = Color.clear;
 		new GameObject("coinBarre", typeof(GUITexture), typeof(UIcoinEffect));
-		var shop = new GameObject("shopPrefab", typeof(ShopProbe));
 		var root = new GameObject("MAP");
 		root.SetActive(false);
 		var cam = new GameObject("Main Camera", typeof(Camera), typeof(AudioSource)) { tag = "MainCamera" };
@@ -44,7 +38,7 @@ public class MapTests : GameTest
 		cam.transform.localPosition = new Vector3(0, 0, -10);
 		cam.camera.orthographic = true;
 		map = (mapScript)cam.AddComponent(typeof(mapScript));
-		map.obShop = shop;
+		map.obShop = Resources.Load<GameObject>("Prefabs/UI/shop");
 		for (int i = 0; i < buttons.Length + others.Length; i++)
 		{
 			string[] names = (i < buttons.Length ? buttons[i] : others[i - buttons.Length]).Split(':');
@@ -143,10 +137,10 @@ public class MapTests : GameTest
 		return (string)typeof(popupManager).GetField("popupType", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
 	}
 
-	/// <summary>The job did not end in a logged exception or error (the popups' own work, in popupManager, is another issue's).</summary>
-	private static void NoException()
+	/// <summary>What the shop that the map opened was given (shopMap keeps it private).</summary>
+	private static object Shop(string field)
 	{
-		Assert.DoesNotContain(Debug.messages, m => (m.Contains("Exception") || m.StartsWith("Error")) && !m.Contains("at popupManager."));
+		return typeof(shopMap).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameObject.Find("shop").GetComponent<shopMap>());
 	}
 
 	[Fact]
@@ -169,7 +163,7 @@ public class MapTests : GameTest
 		Assert.Equal(2, GameObject.Find("bonusIG").transform.childCount);
 		Assert.Equal(0f, objects["rampeBar"].transform.position.x);
 		Assert.Equal("1", objects["containerAchievement"].transform.Find("notification/count").guiText.text);
-		NoException();
+		NoErrors();
 	}
 
 	[Fact]
@@ -187,7 +181,7 @@ public class MapTests : GameTest
 		Input.SetMouseButton(0, false);
 		Loop.Run(20);
 		Assert.True(map.transform.localPosition.x > 3.357f, "dragged to " + map.transform.localPosition);
-		NoException();
+		NoErrors();
 	}
 
 	[Theory]
@@ -201,13 +195,13 @@ public class MapTests : GameTest
 		if (button == null) Input.PressKey(KeyCode.Escape);
 		else Click(objects[button]);
 		RunUntil(() => Application.loadedLevelName == level, 100);
-		NoException();
+		NoErrors();
 	}
 
 	[Fact]
 	public void EquipmentSlotsOpenTheShopOnTheirCategory()
 	{
-		PlayerPrefs.SetString("planeursBought", "glider_1");
+		PlayerPrefs.SetString("planeursBought", "parapluie");
 		NewMap();
 		Arrive();
 		Click(map.listCategorieStuff[2]);
@@ -215,9 +209,9 @@ public class MapTests : GameTest
 		Assert.False(map.shopOpen);
 		Click(map.listCategorieStuff[0]);
 		Loop.Run(20);
-		Assert.Equal(new object[] { "planeurs", "planeurs", true, "planeurs" }, GameObject.Find("shop").GetComponent<ShopProbe>().received.Cast<object>().ToArray());
+		Assert.Equal(new object[] { "planeurs", true, "planeurs" }, new[] { Shop("typeShop"), Shop("isMyStuff"), Shop("shopContent") });
 		Assert.Same(map.selectedStuff, map.listCategorieStuff[0].guiTexture.texture);
-		NoException();
+		NoErrors();
 	}
 
 	[Theory]
@@ -234,7 +228,7 @@ public class MapTests : GameTest
 		Loop.Run(20);
 		Assert.True(GameObject.Find(shop) != null);
 		Assert.Equal(shop, map.inscreenName);
-		NoException();
+		NoErrors();
 	}
 
 	[Theory]
@@ -255,25 +249,25 @@ public class MapTests : GameTest
 		Arrive();
 		Tap(island);
 		RunUntil(() => Application.loadedLevelName == opened || Popup() == opened || map.inscreenName == opened, 100);
-		if (opened == "shop") Assert.Equal("planeurs", GameObject.Find("shop").GetComponent<ShopProbe>().received[1]);
-		NoException();
+		if (opened == "shop") Assert.Equal(new object[] { "planeurs", false }, new[] { Shop("typeShop"), Shop("isMyStuff") });
+		NoErrors();
 	}
 
 	[Theory]
-	[InlineData(10000, 0)]
-	[InlineData(190000, 1)]
-	public void LockedOrRestingIslandsDoNotOpen(int distance, int hoursSincePlayed)
+	[InlineData(10000, 1, 0)]
+	[InlineData(190000, 4, 1)]
+	public void LockedOrRestingIslandsDoNotOpen(int distance, int level, int hoursSincePlayed)
 	{
-		Progress(distance, distance, distance / 100000 * 3 + 1);
+		Progress(distance, distance, level);
 		PlayerPrefs.SetInt("tutoMinigame", 1);
 		if (hoursSincePlayed > 0) PlayerPrefs.SetString("memoryDay", HoursAgo(hoursSincePlayed));
 		NewMap();
 		Arrive();
 		Tap("memory");
 		Loop.Run(60);
-		Assert.Equal("", Application.loadedLevelName);
+		Assert.Equal("newMap", Application.loadedLevelName);
 		Assert.Equal(hoursSincePlayed > 0 ? "playMemory" : null, Popup());
-		NoException();
+		NoErrors();
 	}
 
 	[Fact]
@@ -297,14 +291,12 @@ public class MapTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("hotspot_memory"));
 		Assert.Equal(500, PlayerPrefs.GetInt("money"));
 		Assert.Equal(1, PlayerPrefs.GetInt("ileTune1"));
-		NoException();
-		Application.LoadLevel("newMap");
-		Loop.Frame();
+		NoErrors();
 		NewMap();
 		Arrive();
 		Assert.Equal(500, PlayerPrefs.GetInt("money"));
 		Assert.Equal(4 + 4 * 12000 / 15000f, map.pingu.transform.position.x, 3);
-		NoException();
+		NoErrors();
 	}
 
 	[Fact]
@@ -330,7 +322,7 @@ public class MapTests : GameTest
 		Assert.Equal(24 * 3600, notifications[count].secondsFromNow);
 		Assert.Equal(System.DateTime.Now.Date, System.DateTime.Parse(PlayerPrefs.GetString("dailyGift")).Date);
 		Assert.Null(GameObject.Find("popupGift"));
-		NoException();
+		NoErrors();
 	}
 
 	[Theory]
@@ -346,7 +338,7 @@ public class MapTests : GameTest
 		Arrive();
 		Assert.Null(GameObject.Find("enveloppe(Clone)"));
 		Assert.Equal(HoursAgo(hoursSinceLast).Substring(0, 13), PlayerPrefs.GetString("dailyGift").Substring(0, 13));
-		NoException();
+		NoErrors();
 	}
 
 	[Fact]
@@ -367,7 +359,7 @@ public class MapTests : GameTest
 		PlayerPrefs.SetString("dailyGift", HoursAgo(25));
 		root.BroadcastMessage("OnApplicationPause", false);
 		RunUntil(() => GameObject.Find("enveloppe(Clone)") != null);
-		NoException();
+		NoErrors();
 	}
 
 	[Theory]
@@ -376,30 +368,35 @@ public class MapTests : GameTest
 	[InlineData("leaderboard", "tutoSocial", "408", "score")]
 	[InlineData("planeurs", "hotspot_gliders", "402", "shop")]
 	[InlineData(null, "tutoDiamond", "418 419 420", "coinShop")]
-	[InlineData("tutorialRampe", null, "675", null)]
+	[InlineData("btRampe", "firstTimeInRampe", "675", "shop")]
+	[InlineData("slot0", "firstTimeStuff", "403", "shop")]
 	[InlineData("tutorialPuppet", null, "676", null)]
-	public void TutorialsShowTheirPopupsOnFirstVisits(string island, string key, string texts, string opened)
+	public void TutorialsShowTheirPopupsOnFirstVisits(string trigger, string key, string texts, string opened)
 	{
 		Progress(190000, 190000, 4);
-		foreach (string seen in new[] { "tutoMinigame", "tutoSocial", "tutoChallenge", "tutoDiamond", "ileTune1" }) PlayerPrefs.SetInt(seen, 1);
+		foreach (string seen in new[] { "tutoMinigame", "tutoSocial", "tutoChallenge", "tutoDiamond", "tutorialShop", "firstTimeStuff", "firstTimeInRampe" })
+			PlayerPrefs.SetInt(seen, 1);
+		PlayerPrefs.SetString("planeursBought", "parapluie");
 		if (key != null) PlayerPrefs.SetInt(key, 0);
 		PlayerPrefs.SetInt("distance_1", 2);
 		NewMap();
 		Arrive();
-		if (island != null && island.StartsWith("tutorial")) map.StartCoroutine(island); // as the shop starts them
-		else if (island != null && island != "planeurs") Tap(island);
+		if (trigger == null || trigger == "planeurs") { }
+		else if (trigger.StartsWith("tutorial")) map.StartCoroutine(trigger); // as the shop starts it
+		else if (objects[trigger].guiTexture != null) Click(objects[trigger]);
+		else Tap(trigger);
 		var loca = (localizationManager)GameObject.Find("localizationManager").GetComponent(typeof(localizationManager));
 		string[] steps = texts.Split(' ');
 		for (int i = 0; i < steps.Length; i++)
 		{
 			RunUntil(() => GameObject.Find("texte_tuto")?.guiText.text == map.textSplitter((string)loca.getTextLocalized("localization_" + steps[i])), 100);
 			if (key != null) Assert.Equal(1, PlayerPrefs.GetInt(key));
-			if (island == "planeurs") Tap(island);
-			else Click(i == 0 && island == null ? map.btPlusMoney : GameObject.Find("btTuto"));
+			if (trigger == "planeurs") Tap(trigger);
+			else Click(i == 0 && trigger == null ? map.btPlusMoney : GameObject.Find("btTuto"));
 		}
 		RunUntil(() => opened == null || Application.loadedLevelName == opened || Popup() == opened || map.inscreenName == opened, 100);
 		RunUntil(() => !map.inTutorial || opened == "memory", 100);
-		NoException();
+		NoErrors();
 	}
 
 	[Fact]
@@ -411,6 +408,6 @@ public class MapTests : GameTest
 		Assert.NotEqual(0f, objects["yoyoOcean"].transform.localEulerAngles.x);
 		Assert.Equal(Vector2.one, (Vector2)objects["zoomInElastic"].transform.localScale);
 		Assert.NotNull(objects["requin"].renderer.material.mainTexture);
-		NoException();
+		NoErrors();
 	}
 }
