@@ -243,7 +243,7 @@ namespace UnityEngine
 		public float mass = 1f, drag, angularDrag = 0.05f;
 		public RigidbodyConstraints constraints;
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		// Forces change the velocity as the physics engine would at the next step; moving the body is the host's part.
+		// Forces change the velocity as the physics engine would at the next step.
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
@@ -268,9 +268,26 @@ namespace UnityEngine
 		public void AddTorque(float x, float y, float z) { AddTorque(new Vector3(x, y, z)); }
 		public void MovePosition(Vector3 p) { transform.position = p; }
 		public void Sleep() { velocity = angularVelocity = Vector3.zero; }
+		// The physics engine's step (collisions are the host's part): gravity and a ConstantForce change the velocity, drag slows it,
+		// frozen axes stay still, and the body moves and turns by its velocities.
+		internal void Step(float dt)
+		{
+			if (isKinematic || !gameObject.activeInHierarchy) return;
+			ConstantForce cf = GetComponent<ConstantForce>();
+			Vector3 force = cf != null && cf.enabled ? cf.force + transform.TransformDirection(cf.relativeForce) : Vector3.zero;
+			velocity = (velocity + ((useGravity ? Physics.gravity : Vector3.zero) + force / mass) * dt) * Mathf.Clamp01(1f - drag * dt);
+			angularVelocity *= Mathf.Clamp01(1f - angularDrag * dt);
+			for (int i = 0; i < 3; i++)
+			{
+				if (((int)constraints & (2 << i)) != 0) velocity[i] = 0f;
+				if (((int)constraints & (16 << i)) != 0) angularVelocity[i] = 0f;
+			}
+			transform.position += velocity * dt;
+			transform.rotation = Quaternion.Euler(angularVelocity * (Mathf.Rad2Deg * dt)) * transform.rotation;
+		}
 	}
 
-	/// <summary>A constant push on the rigidbody; the stand-in keeps the values the game sets (moving bodies is the host's part).</summary>
+	/// <summary>A constant push on the rigidbody, applied at each physics step.</summary>
 	public class ConstantForce : Behaviour
 	{
 		public Vector3 force, relativeForce, torque, relativeTorque;

@@ -121,6 +121,7 @@ namespace UnityEngine
 			if (Time.timeScale > 0f)
 			{
 				foreach (MonoBehaviour mb in live) if (mb.started && Runs(mb)) Call(mb, "FixedUpdate", null, false);
+				foreach (Object rb in Object.FindObjectsOfType(typeof(Rigidbody))) ((Rigidbody)rb).Step(Time.fixedDeltaTime);
 				Resume(c => c.wait is WaitForFixedUpdate);
 			}
 			foreach (MonoBehaviour mb in live) if (mb.started && Runs(mb)) Call(mb, "Update", null, false);

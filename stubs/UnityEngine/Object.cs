@@ -327,13 +327,14 @@ namespace UnityEngine
 		public void BroadcastMessage(string methodName, object value) { owner.BroadcastMessage(methodName, value); }
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { owner.BroadcastMessage(methodName, value, options); }
 
-		// Instantiate: a new instance (constructor defaults), then the serialized (public) fields copied, as Unity does.
+		// Instantiate: a new instance (constructor defaults), then the serialized (public) fields copied, as Unity does;
+		// a copy has collections (arrays, tables) of its own.
 		internal virtual Component CloneShell()
 		{
 			var copy = (Component)Activator.CreateInstance(GetType(), true);
 			for (Type t = GetType(); t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (Serialized(f)) f.SetValue(copy, f.GetValue(this) is Array a ? a.Clone() : f.GetValue(this));
+					if (Serialized(f)) f.SetValue(copy, f.GetValue(this) is ICloneable c && !(c is string) ? c.Clone() : f.GetValue(this));
 			return copy;
 		}
 		internal static bool Serialized(FieldInfo f)

@@ -217,6 +217,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, Mathf.Infinity); }
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
 		{

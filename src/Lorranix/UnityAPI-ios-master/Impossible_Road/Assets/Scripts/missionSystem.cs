@@ -232,7 +232,7 @@ public class missionSystem : MonoBehaviour
                 if (challengeToCheck != "altitude" && challengeToCheck != "distance" && challengeToCheck != "speed"&& challengeToCheck != "duration")
                 {
                     currentProgressChallenge1 += 1;
-                    float max = (float)hashchallenge["propertyValue1"];
+                    float max = (int)hashchallenge["propertyValue1"];
                     progress = ((100 / max) * currentProgressChallenge1);
                     if (progress >= 100)
                     {
@@ -242,8 +242,8 @@ public class missionSystem : MonoBehaviour
                 }
                 else
                 {
-                    int currentValue = (int)type[1];
-                    float max = (float)hashchallenge["propertyValue1"];
+                    int currentValue = System.Convert.ToInt32(type[1]);
+                    float max = (int)hashchallenge["propertyValue1"];
                     if (currentValue >= max)
                     {
                         progress = 100;
@@ -262,7 +262,7 @@ public class missionSystem : MonoBehaviour
                 if (challengeToCheck != "altitude" && challengeToCheck != "distance" && challengeToCheck != "speed"&& challengeToCheck != "duration")
                 {
                     currentProgressChallenge2 += 1;
-                    float max = (float)hashchallenge["propertyValue2"];
+                    float max = (int)hashchallenge["propertyValue2"];
                     progress = ((100 / max) * currentProgressChallenge2);
                     if (progress >= 100)
                     {
@@ -272,8 +272,8 @@ public class missionSystem : MonoBehaviour
                 }
                 else
                 {
-                    int currentValue = (int)type[1];
-                    float max = (float)hashchallenge["propertyValue2"];
+                    int currentValue = System.Convert.ToInt32(type[1]);
+                    float max = (int)hashchallenge["propertyValue2"];
                     if (currentValue >= max)
                     {
                         progress = 100;
@@ -323,7 +323,7 @@ public class missionSystem : MonoBehaviour
             
             currentProgressChallenge1 = 0;
         
-            float propertyValue1 = (float)hash["propertyValue1"];
+            float propertyValue1 = (int)hash["propertyValue1"];
             activeChallenge1 = (string)hash["mission1"];   
 
             float progress1 = (100 / propertyValue1) * currentProgressChallenge1;
@@ -341,7 +341,7 @@ public class missionSystem : MonoBehaviour
 
             string texteChallenge2 = (string)hash["texte2"];
             currentProgressChallenge2 = 0;
-            float propertyValue2 = (float)hash["propertyValue2"];
+            float propertyValue2 = (int)hash["propertyValue2"];
             activeChallenge2 = (string)hash["mission2"];   
             float progress2 = (100 / propertyValue2) * currentProgressChallenge2;
 
@@ -367,7 +367,7 @@ public class missionSystem : MonoBehaviour
             Hashtable hash = (Hashtable)hashMissions["mission"+i];
             string texte = (string)hash["texte"];
             float currentProgress = (float)PlayerPrefs.GetInt((string)hash["codeName"]);
-            float propertyValue = (float)hash["propertyValue"];
+            float propertyValue = (int)hash["propertyValue"];
             int credit = (int)hash["credit"];
 
             float progress = (100 / propertyValue) * currentProgress;

@@ -1,0 +1,280 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The "Game" scene's objects, as the scene file held them: the penguin "Sprite" on its ramp, the cameras and the
+/// in-run UI, the scrolling ground, the decor's generators and the mission panel. Prefabs its fields point at are in Prefabs/Game.</summary>
+public static class GameScene
+{
+	// The scene is put together under an inactive holder, so that every Awake runs once all of it is in place, as a scene loads.
+	static Transform holder;
+	static GameObject Make(string name, Transform parent, params Type[] types)
+	{
+		var go = new GameObject(name);
+		go.transform.parent = parent ?? holder;
+		foreach (Type t in types) go.AddComponent(t);
+		return go;
+	}
+	static GameObject Gui(string name, Transform parent, float x, float y, float size = 0.08f)
+	{
+		GameObject go = Make(name, parent, typeof(GUITexture));
+		go.transform.position = new Vector3(x, y, 1);
+		go.transform.localScale = new Vector3(size, size, 1);
+		return go;
+	}
+	static GUIText Text(string name, Transform parent) { return Make(name, parent, typeof(GUIText)).GetComponent<GUIText>(); }
+	static GameObject Prefab(string name) { return (GameObject)Resources.Load("Prefabs/Game/" + name, typeof(GameObject)); }
+	static T[] Blanks<T>(int n) where T : UnityEngine.Object, new() { return Enumerable.Range(0, n).Select(i => new T { name = typeof(T).Name + i }).ToArray(); }
+
+	public static SpriteScript Build()
+	{
+		holder = new GameObject("scene").transform;
+		holder.gameObject.SetActive(false);
+		Transform ui = Make("CameraUI", null, typeof(Camera)).transform;
+		Gui("coin", ui, 0.05f, 0.95f).AddComponent(typeof(UIcoinEffect));
+		Gui("diamondBarre", ui, 0.05f, 0.9f).AddComponent(typeof(UIcoinEffect));
+		Make("shadow", Text("moneyText", ui).transform, typeof(GUIText));
+		GUIText diamondText = Text("diamondText", ui);
+		Make("shadow", diamondText.transform, typeof(GUIText));
+		Transform blocUI = Make("blocUI", ui).transform;
+		Transform blocHeat = Make("jaugeHeat", blocUI).transform;
+		Transform blocDistance = Make("blocDistance", ui).transform;
+		Transform cible = Make("objectDistance", ui).transform;
+		Transform cibleur = Make("cibleur", cible).transform;
+		Make("distancerText", cible, typeof(TextMesh));
+		Gui("warningAltitude", ui, 0.5f, 0.5f);
+		Transform barLaunch = Make("barLaunch", ui).transform;
+
+		var sprite = Make("Sprite", null, typeof(Rigidbody), typeof(ConstantForce), typeof(AudioSource));
+		sprite.transform.position = new Vector3(-45, 20.5f, 0);
+		var body = sprite.GetComponent<Rigidbody>();
+		body.useGravity = false;
+		body.drag = 0.5f;
+		body.constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
+		Transform spritePivot = Make("SpritePivot", sprite.transform, typeof(troughtThing)).transform;
+		Transform missileGFX = Make("missileGFX", spritePivot).transform;
+		Make("fxMissile", missileGFX);
+		Transform pivot = Make("pivot", null).transform;
+		Transform fixation = Make("spriteFixation", pivot).transform;
+		fixation.localPosition = new Vector3(0, 0.5f, 0);
+
+		var missions = Make("missions", ui);
+		var ms = (missionSystem)Make("missionSystem", missions.transform).AddComponent(typeof(missionSystem));
+		Transform msT = ms.transform;
+		ms.btOpen = Gui("btMission", msT, 0.95f, 0.6f);
+		ms.btOpenChallenge = Gui("btChallenge", msT, 0.95f, 0.5f);
+		ms.blocMissions = Make("blocMissions", msT);
+		ms.blocChallenge = Make("blocChallenge", msT);
+		ms.blocs = Enumerable.Range(0, 3).Select(i => Make("bloc" + i, ms.blocMissions.transform)).ToArray();
+		foreach (GameObject b in ms.blocs) { Text("descr", b.transform); Make("p", b.transform, typeof(GUITexture)); Text("gainMission", b.transform); }
+		ms.jauges = Enumerable.Range(0, 3).Select(i => Make("jauge" + i, ms.blocMissions.transform)).ToArray();
+		ms.blocBarreChallenge = Enumerable.Range(0, 2).Select(i => Make("barre" + i, ms.blocChallenge.transform)).ToArray();
+		foreach (GameObject b in ms.blocBarreChallenge) Text("descr", b.transform);
+		ms.jaugesChallenge = Enumerable.Range(0, 2).Select(i => Make("jaugeChallenge" + i, ms.blocChallenge.transform)).ToArray();
+		ms.blocScale = Make("blocScale", msT);
+		ms.blocCentered = Make("blocCentered", msT);
+		ms.popInfo = Prefab("popInfo");
+		ms.fadeIG = Gui("fadeIG", ui, 0.5f, 0.5f, 1);
+		ms.bulleChallenge = Make("bulleChallenge", msT, typeof(bulleChallenge));
+		ms.bulle = Make("bulle", ms.bulleChallenge.transform, typeof(GUITexture)).GetComponent<GUITexture>();
+		ms.texteBulle = Text("texteBulle", ms.bulleChallenge.transform);
+		ms.imgDone = new Texture2D { name = "done" };
+		ms.imgNotDone = new Texture2D { name = "notDone" };
+
+		var s = (SpriteScript)sprite.AddComponent(typeof(SpriteScript));
+		ms.main = s;
+		s.missionSystem = ms.gameObject;
+		s.missionSystemScript = ms;
+		s.btMission = ms.btOpen;
+		s.obJoystick = Gui("joystick", ui, 0.15f, 0.2f, 0.2f);
+		s.joy = (Joystick)s.obJoystick.AddComponent(typeof(Joystick));
+		s.HEART = Gui("heartRevive", ui, 0.5f, 0.5f);
+		s.HEART.GetComponent<GUITexture>().enabled = false;
+		s.btPause = Gui("bt_pause", Make("pauseBloc", ui).transform, 0.05f, 0.05f);
+		s.btJump = Gui("bt_jump", ui, 0.9f, 0.35f);
+		s.FXJump = Gui("FXJump", ui, 0.9f, 0.35f);
+		s.btBoost = Gui("btBoost", ui, 0.9f, 0.15f, 0.1f);
+		s.btBoostPressed = new Texture2D { name = "boostPressed" };
+		s.btBoostUnpressed = new Texture2D { name = "boostUnpressed" };
+		s.btPlus = Gui("btPlus", ui, 0.2f, 0.95f);
+		s.btPlusDiamond = Gui("btPlusDiamond", ui, 0.2f, 0.9f);
+		s.gfxPlusMoney = s.btPlus.GetComponent<GUITexture>();
+		s.gfxPlusDiamond = s.btPlusDiamond.GetComponent<GUITexture>();
+		s.blocDistance = blocDistance.gameObject;
+		s.objectCibleur = cible.gameObject;
+		s.blocPropeller = Make("blocPropeller", blocUI);
+		s.propellerText = Make("propellerText", s.blocPropeller.transform, typeof(TextMesh)).GetComponent<TextMesh>();
+		s.blocBoost = Make("blocBoost", blocUI);
+		s.jaugeBooster = Make("jaugeBooster", s.blocBoost.transform, typeof(Renderer));
+		s.blocHeat = blocHeat.gameObject;
+		s.aiguilleHeat = Make("aiguilleHeat", blocHeat);
+		s.materialFondHeat = Make("fondHeat", blocHeat, typeof(Renderer));
+		Make("aiguilleUI", blocUI);
+		Make("altimetre", blocUI);
+		s.barLaunch = barLaunch.gameObject;
+		s.barPower = Make("barPower", barLaunch);
+		s.maxPower = Make("maxPower", barLaunch, typeof(Renderer));
+		s.maxPower.GetComponent<Renderer>().enabled = false;
+		s.finger = Make("finger", ui);
+		s.txtTapote = Text("txtTapote", ui).gameObject;
+		s.altText = Text("altText", blocDistance);
+		s.speedText = Text("speedText", blocDistance);
+		s.distText = Text("distText", blocDistance);
+		s.diamondText = diamondText.gameObject;
+		s.spritePivot = spritePivot.gameObject;
+		s.gfxPuppet = Make("puppet", spritePivot, typeof(Renderer));
+		s.pivot = pivot;
+		s.spriteFixation = fixation;
+		s.frottement = Prefab("frottement");
+		s.pilierSpin = Make("pilierSpin", ui);
+		s.textureBoosterIG = Blanks<Texture2D>(3);
+		s.soundTab = Blanks<AudioClip>(18);
+		foreach (string n in new[] { "popupRevive", "btYesRevive", "btNoRevive", "popupReviveNoHeart", "btYesReviveNoHeart", "btNoReviveNoHeart", "popupReviveIAP", "btYesReviveIAP", "btNoReviveIAP" })
+			typeof(SpriteScript).GetField(n).SetValue(s, Gui(n, ui, -10, 0.5f));
+		s.reviveNb = Text("reviveNb", ui);
+		s.priceRevive = Text("priceRevive", ui);
+		s.priceReviveIAP = Text("priceReviveIAP", ui);
+
+		// the ramp: the penguin slides on the tremplin's top (y 20) up to the end of the ramp
+		var rampe = Make("rampe", null, typeof(rampe));
+		s.rampe = rampe;
+		s.tremplin = Make("tremplin", rampe.transform, typeof(BoxCollider));
+		s.tremplin.transform.position = new Vector3(-35, 19.5f, 0);
+		s.tremplin.GetComponent<BoxCollider>().size = new Vector3(50, 1, 1);
+		s.leftPillar = Make("leftPillar", rampe.transform);
+		s.rightPillar = Make("rightPillar", rampe.transform);
+		s.leftWallPillar = Make("leftWallPillar", rampe.transform, typeof(BoxCollider)).GetComponent<Collider>();
+		s.leftWallPillar.transform.position = new Vector3(-61, 25, 0);
+		foreach (string trigger in new[] { "endRampe", "jumper" })
+		{
+			var t = Make(trigger, rampe.transform, typeof(BoxCollider));
+			t.GetComponent<Collider>().isTrigger = true;
+			t.transform.position = new Vector3(trigger == "endRampe" ? -12 : -20, 20.5f, 5);
+		}
+
+		// cameras
+		var scramble = Make("scrambleCamera", null);
+		var cam = Make("Main Camera", null, typeof(Camera));
+		cam.tag = "MainCamera";
+		cam.GetComponent<Camera>().orthographic = true;
+		var follow = (SmoothFollow)cam.AddComponent(typeof(SmoothFollow));
+		follow.target = sprite.transform;
+		follow.thirdPerson = false;
+		follow.speedFX = Make("speedFX", scramble.transform);
+		follow.fx1 = Make("fx1", follow.speedFX.transform);
+		follow.fx2 = Make("fx2", follow.speedFX.transform);
+		follow.fx3 = Make("fx3", follow.speedFX.transform);
+		follow.overSpeedEffect = Make("overSpeedEffect", null);
+		var speedFx = (speedEffect)Make("speedEffect", scramble.transform, typeof(Renderer)).AddComponent(typeof(speedEffect));
+		speedFx.listImage = Blanks<Texture2D>(2);
+		speedFx.totalCells = 2;
+		speedFx.parentObject = Make("speedEffectParent", null).transform;
+		var music = (musicPlayer)Make("MusicPlayer", null, typeof(AudioListener)).AddComponent(typeof(musicPlayer));
+		music.music1 = music.music2 = music.music3 = music.music4 = music.music5 = music.music6 = music.music7 = Blanks<AudioClip>(3);
+		music.speedCrossFade = 1;
+		Make("cloud0", null);
+		Make("cloud2", null);
+
+		// the level: ground scrolls the blocs, the sol under them, the decor's generators
+		var sol = Make("solCollider", null, typeof(BoxCollider), typeof(AudioSource));
+		sol.transform.position = new Vector3(0, -0.5f, 0);
+		sol.GetComponent<BoxCollider>().size = new Vector3(200, 1, 1);
+		((sliding)sol.AddComponent(typeof(sliding))).sprite = body;
+		var ombre = Make("ombre", null, typeof(ombre));
+		var g = (ground)Make("ground", null).AddComponent(typeof(ground));
+		s.Tground = g.transform;
+		s.groundElement = g;
+		g.sprite = s;
+		g.obSprite = sprite;
+		g.bloc = new[] { Prefab("bloc") };
+		g.background = new[] { Prefab("background") };
+		g.backgroundM = new[] { Prefab("mountains") };
+		g.backgroundN = new[] { Prefab("nuages") };
+		g.obstacles = new[] { Prefab("petiteMontagne") };
+		g.distObstacles = new[] { 1000 };
+		g.cibleObstacles = Blanks<Texture2D>(1);
+		g.cibleOb = Make("cibleOb", cibleur, typeof(Renderer));
+		g.bidonFuel = Prefab("bidon");
+		g.blocWidth = g.bkgWidth = g.bkgWidthM = g.bkgWidthN = 80;
+		g.ombre = ombre.transform;
+		g.flag = Make("flag", null);
+		g.flagFlotte = Make("flagFlotte", null);
+		g.sol = sol;
+		var decor = Make("decor", null);
+		s.decor = decor;
+		((moneyGenerator)decor.AddComponent(typeof(moneyGenerator))).coin = Prefab("coin");
+		((cloudGenerator)decor.AddComponent(typeof(cloudGenerator))).cloud = new[] { Prefab("cloud") };
+		var mammoths = (mammouthGenerator)decor.AddComponent(typeof(mammouthGenerator));
+		mammoths.obMammouth = Prefab("mammouth");
+		mammoths.cibleur = Gui("cibleurMammouth", ui, 0.95f, 0.5f);
+		Make("fleche", mammoths.cibleur.transform, typeof(GUITexture));
+		var albatrosses = (albatrossGenerator)decor.AddComponent(typeof(albatrossGenerator));
+		albatrosses.obAlbatross = Prefab("albatross");
+		albatrosses.obAlbatrossDiamant = Prefab("albatrossDiamant");
+		((snow)Make("snow", null, typeof(ParticleEmitter)).AddComponent(typeof(snow))).sprite = sprite;
+		Make("soleil", null, typeof(soleil));
+		holder.gameObject.SetActive(true);
+		foreach (Transform root in holder) root.parent = null;
+		UnityEngine.Object.Destroy(holder.gameObject);
+		return s;
+	}
+}
+
+public class RunTests : GameTest
+{
+	/// <summary>From the boot to the title, then the level "Game" with this player's gear: the game's own way in.</summary>
+	static SpriteScript Enter(string stuff = "cartonvolant,pingu,plateau,,petard", string type = "planeur")
+	{
+		Scenes.Boot();
+		RunUntil(() => Application.loadedLevelName == "intro");
+		PlayerPrefs.SetString("stuff", stuff);
+		PlayerPrefs.SetString("type", type);
+		PlayerPrefs.SetString("statPlaneur", "5,10,5,0");
+		PlayerPrefs.SetString("statLuge", "5,5");
+		PlayerPrefs.SetString("statPuppet", "5,0");
+		PlayerPrefs.SetString("statBoost", "10,5,0");
+		SpriteScript s = null;
+		Loop.levelLoaded = level => s = GameScene.Build();
+		Application.LoadLevel("Game");
+		Loop.Run(2);
+		return s;
+	}
+
+	static void NoException()
+	{
+		Assert.DoesNotContain(Debug.messages, m => m.Contains("Exception"));
+	}
+
+	[Fact]
+	public void StartBuildsThePenguinAndShowsTheHelpBeforeTheRun()
+	{
+		PlayerPrefs.SetFloat("powerRampeLeft", 50);
+		PlayerPrefs.SetFloat("powerRampeRight", 50);
+		PlayerPrefs.SetFloat("fuelQuantity", 40);
+		PlayerPrefs.SetInt("money", 1234);
+		SpriteScript s = Enter();
+		Assert.Equal("planeur", s.flyType);
+		foreach (string gear in new[] { "Plane", "slider", "missile" }) Assert.Equal(s.spritePivot.transform, GameObject.Find(gear).transform.parent);
+		Assert.Equal(10f, s.leftPillar.transform.position.y, 3);
+		Assert.Equal(1.5f, s.tremplin.transform.localScale.y, 3);
+		Assert.Equal(1 + 5f / 10 / 2.5f + 0.5f * 4, s.launchPower, 3);
+		Assert.Equal("1,234", GameObject.Find("moneyText").GetComponent<GUIText>().text);
+		Assert.NotEqual("", GameObject.Find("tips").GetComponent<GUIText>().text);
+		Assert.NotEqual("", s.missionSystemScript.blocs[0].transform.Find("descr").GetComponent<GUIText>().text);
+
+		var help = ((parameterManager)GameObject.Find("parameterManager").GetComponent(typeof(parameterManager))).getShopData("help");
+		foreach (string type in new[] { "glider", "boost0", "boost1", "rebond", "boost2" })
+		{
+			RunUntil(() => GameObject.Find("btClose") != null);
+			Loop.Run(30);
+			Assert.Equal(help[type], GameObject.Find("popHelp/text").GetComponent<GUIText>().text);
+			Click(GameObject.Find("btClose"));
+			RunUntil(() => GameObject.Find("btClose") == null || GameObject.Find("popHelp/text").GetComponent<GUIText>().text != (string)help[type]);
+		}
+		RunUntil(() => s.barLaunch.transform.localPosition == new Vector3(0, 1, 7.2f));
+		foreach (string seen in new[] { "firstTimeGlider", "firstTimeBoost", "firstTimeRebond", "firstTimeHeat" }) Assert.Equal(1, PlayerPrefs.GetInt(seen));
+		NoException();
+		System.IO.File.WriteAllText("/tmp/run.log", string.Join("\n", Debug.messages));
+	}
+}
