@@ -47,7 +47,7 @@ public static class GameScene
 		Transform barLaunch = Make("barLaunch", ui).transform;
 
 		var sprite = Make("Sprite", null, typeof(Rigidbody), typeof(ConstantForce), typeof(AudioSource));
-		sprite.transform.position = new Vector3(-45, 20.5f, 0);
+		sprite.transform.position = new Vector3(-45, 40.5f, 0);
 		var body = sprite.GetComponent<Rigidbody>();
 		body.useGravity = false;
 		body.drag = 0.5f;
@@ -136,11 +136,11 @@ public static class GameScene
 		s.priceRevive = Text("priceRevive", ui);
 		s.priceReviveIAP = Text("priceReviveIAP", ui);
 
-		// the ramp: the penguin slides on the tremplin's top (y 20) up to the end of the ramp
+		// the ramp: the penguin slides on the tremplin's top (y 40) up to the end of the ramp
 		var rampe = Make("rampe", null, typeof(rampe));
 		s.rampe = rampe;
 		s.tremplin = Make("tremplin", rampe.transform, typeof(BoxCollider));
-		s.tremplin.transform.position = new Vector3(-35, 19.5f, 0);
+		s.tremplin.transform.position = new Vector3(-35, 39.5f, 0);
 		s.tremplin.GetComponent<BoxCollider>().size = new Vector3(50, 1, 1);
 		s.leftPillar = Make("leftPillar", rampe.transform);
 		s.rightPillar = Make("rightPillar", rampe.transform);
@@ -150,7 +150,7 @@ public static class GameScene
 		{
 			var t = Make(trigger, rampe.transform, typeof(BoxCollider));
 			t.GetComponent<Collider>().isTrigger = true;
-			t.transform.position = new Vector3(trigger == "endRampe" ? -12 : -20, 20.5f, 5);
+			t.transform.position = new Vector3(trigger == "endRampe" ? -12 : -20, 40.5f, 5);
 		}
 
 		// cameras
@@ -241,9 +241,91 @@ public class RunTests : GameTest
 		return s;
 	}
 
+	/// <summary>A later run: the help is seen; runs until the ramp waits for taps.</summary>
+	static SpriteScript Ready(string stuff = "cartonvolant,pingu,plateau,,petard", string type = "planeur")
+	{
+		foreach (string seen in new[] { "firstTimeGlider", "firstTimeBoost", "firstTimeRebond", "firstTimeHeat" }) PlayerPrefs.SetInt(seen, 1);
+		SpriteScript s = Enter(stuff, type);
+		RunUntil(() => s.barLaunch.transform.localPosition == new Vector3(0, 1, 7.2f));
+		return s;
+	}
+
+	static void Tap(int times)
+	{
+		Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+		for (int i = 0; i < times; i++)
+		{
+			Input.SetMouseButton(0, true);
+			Loop.Frame();
+			Input.SetMouseButton(0, false);
+			Loop.Frame();
+		}
+	}
+
+	/// <summary>What the physics engine reports when the penguin meets a trigger or a collider of the scene.</summary>
+	static void Trigger(SpriteScript s, string name) { s.SendMessage("OnTriggerEnter", GameObject.Find(name).GetComponent<Collider>()); }
+
 	static void NoException()
 	{
+		System.IO.File.WriteAllText("/tmp/run.log", string.Join("\n", Debug.messages));
 		Assert.DoesNotContain(Debug.messages, m => m.Contains("Exception"));
+	}
+
+	[Fact]
+	public void TapsBuildTheSpeedOnTheRampAndTheEndOfTheRampLaunches()
+	{
+		SpriteScript s = Ready();
+		Tap(20);
+		Assert.Equal(5f, s.speed, 3);
+		Assert.Null(GameObject.Find("finger"));
+		RunUntil(() => s.transform.position.x >= -12);
+		Assert.Null(s.pingu.transform.parent);
+		Trigger(s, "endRampe");
+		Assert.Equal(5f * (1 + 1.2f / 10 / 3) * 1.2f, s.GetComponent<Rigidbody>().velocity.x, 3);
+		RunUntil(() => s.fly);
+		Assert.False(s.btJump.GetComponent<GUITexture>().enabled);
+		NoException();
+	}
+
+	static SpriteScript Launched(string stuff = "cartonvolant,pingu,plateau,,petard", string type = "planeur")
+	{
+		SpriteScript s = Ready(stuff, type);
+		Tap(20);
+		RunUntil(() => s.transform.position.x >= -12);
+		Trigger(s, "endRampe");
+		RunUntil(() => s.fly);
+		return s;
+	}
+
+	[Fact]
+	public void TheBoostBurnsFuelTheTiltPitchesAndTheGroundScrollsTheLevel()
+	{
+		PlayerPrefs.SetFloat("fuelQuantity", 150);
+		SpriteScript s = Launched();
+		RunUntil(() => s.transform.position.x >= 15);
+		float speed = s.speed, distance = s.groundElement.distanceTravelled;
+		Transform bloc = GameObject.Find("cBloc").transform;
+		float blocX = bloc.position.x;
+		Rect boost = s.btBoost.GetComponent<GUITexture>().GetScreenRect();
+		Input.mousePosition = new Vector3(boost.center.x, boost.center.y, 0);
+		Input.SetMouseButton(0, true);
+		Loop.Run(50);
+		Assert.Equal(speed + 50 * 0.15f, s.speed, 2);
+		Assert.Equal(10 - 50 * (1.1f - 1), s.fuelQuantity, 2);
+		Assert.Equal(s.fuelQuantity / 100, s.jaugeBooster.transform.localScale.x, 3);
+		Input.SetMouseButton(0, false);
+		Loop.Run(5);
+		Assert.Equal(10 - 50 * (1.1f - 1), s.fuelQuantity, 2);
+		Input.acceleration = new Vector3(-1, 0, 0);
+		Loop.Run(10);
+		Assert.InRange(s.transform.eulerAngles.z, 20, 90);
+		Assert.True(s.groundElement.distanceTravelled > distance);
+		Assert.True(bloc.position.x < blocX);
+		Assert.Equal(Mathf.Round(s.groundElement.distanceTravelled) + " M", s.distText.text);
+		Assert.Equal(Mathf.Round(s.GetComponent<Rigidbody>().velocity.magnitude * 3) + " km/h", s.speedText.text);
+		Assert.Equal(Mathf.Round(s.transform.position.y).ToString(), s.altText.text);
+		Assert.Contains(s.decor.transform.Cast<Transform>(), t => t.name == "coin");
+		NoException();
 	}
 
 	[Fact]

@@ -347,7 +347,7 @@ public partial class SpriteScript : MonoBehaviour {
 					
 					
 					}else {
-						if (speed > 0) pingu.SendMessage("setFPSpingu" , 10+Mathf.Floor(speed*4));
+						if (speed > 0) pingu.SendMessage("setFPSpingu" , (int)(10+Mathf.Floor(speed*4)));
 						float scalePower = 1-speed *20*0.01f; 
 						Vector3 scale =barPower.transform.localScale ;
 						scale.x =scalePower ;
