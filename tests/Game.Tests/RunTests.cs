@@ -179,7 +179,7 @@ public static class GameScene
 		// the level: ground scrolls the blocs, the sol under them, the decor's generators
 		var sol = Make("solCollider", null, typeof(BoxCollider), typeof(AudioSource));
 		sol.transform.position = new Vector3(0, -0.5f, 0);
-		sol.GetComponent<BoxCollider>().size = new Vector3(200, 1, 1);
+		sol.GetComponent<BoxCollider>().size = new Vector3(100, 1, 1);
 		((sliding)sol.AddComponent(typeof(sliding))).sprite = body;
 		var ombre = Make("ombre", null, typeof(ombre));
 		var g = (ground)Make("ground", null).AddComponent(typeof(ground));
@@ -230,10 +230,8 @@ public class RunTests : GameTest
 		RunUntil(() => Application.loadedLevelName == "intro");
 		PlayerPrefs.SetString("stuff", stuff);
 		PlayerPrefs.SetString("type", type);
-		PlayerPrefs.SetString("statPlaneur", "5,10,5,0");
-		PlayerPrefs.SetString("statLuge", "5,5");
-		PlayerPrefs.SetString("statPuppet", "5,0");
-		PlayerPrefs.SetString("statBoost", "10,5,0");
+		foreach (string[] stat in new[] { new[] { "statPlaneur", "5,10,5,0" }, new[] { "statLuge", "5,5" }, new[] { "statPuppet", "5,0" }, new[] { "statBoost", "10,5,0" } })
+			if (!PlayerPrefs.HasKey(stat[0])) PlayerPrefs.SetString(stat[0], stat[1]);
 		SpriteScript s = null;
 		Loop.levelLoaded = level => s = GameScene.Build();
 		Application.LoadLevel("Game");
@@ -325,6 +323,149 @@ public class RunTests : GameTest
 		Assert.Equal(Mathf.Round(s.GetComponent<Rigidbody>().velocity.magnitude * 3) + " km/h", s.speedText.text);
 		Assert.Equal(Mathf.Round(s.transform.position.y).ToString(), s.altText.text);
 		Assert.Contains(s.decor.transform.Cast<Transform>(), t => t.name == "coin");
+		NoException();
+	}
+
+	static void Hit(SpriteScript s, GameObject thing, string collider)
+	{
+		s.SendMessage("OnTriggerEnter", (thing.name == collider ? thing.transform : thing.transform.Find(collider)).GetComponent<Collider>());
+	}
+	// An object of the level, named as ground and the generators name theirs.
+	static GameObject Spawn(string prefab)
+	{
+		var go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Game/" + prefab));
+		go.name = prefab;
+		return go;
+	}
+
+	[Fact]
+	public void PickupsChangeMoneyFuelAndDiamondsAndTheMissionsHearOfThem()
+	{
+		PlayerPrefs.SetInt("money", 100);
+		SpriteScript s = Launched();
+		GameObject coin = s.decor.transform.Cast<Transform>().First(t => t.name == "coin").gameObject;
+		Hit(s, coin, "coin");
+		Assert.Equal(101, s.money);
+		Assert.Equal(1, PlayerPrefs.GetInt("mission_piece_1"));
+		Hit(s, Spawn("bidon"), "bidon");
+		Assert.Equal(20f, s.fuelQuantity);
+		Assert.Equal(1, PlayerPrefs.GetInt("mission_bidon_1"));
+		Assert.Equal(101 + 50, s.money);
+		Hit(s, Spawn("albatrossDiamant"), "colliderDiamant");
+		Hit(s, Spawn("albatross"), "colliderCarte");
+		Hit(s, Spawn("albatross"), "colliderAlbatross");
+		GameObject mammoth = Spawn("mammouth");
+		Hit(s, mammoth, "colliderBallon");
+		Assert.NotNull(mammoth.GetComponent<Rigidbody>());
+		Loop.Run(60);
+		Assert.Equal(10, PlayerPrefs.GetInt("diamond"));
+		Assert.Equal(2, s.nbSpinCard);
+		Assert.Equal(151 + 30 + 50, PlayerPrefs.GetInt("money"));
+		Assert.Equal(1, PlayerPrefs.GetInt("nbMissionDone"));
+		Assert.Null(GameObject.Find("coin2D(Clone)"));
+		NoException();
+	}
+
+	/// <summary>The physics engine's contact with the ground: the collision message, and the body stopped at the surface.</summary>
+	static void Ground(SpriteScript s, string message)
+	{
+		var body = s.GetComponent<Rigidbody>();
+		var contact = new Collision { collider = GameObject.Find("solCollider").GetComponent<Collider>(), relativeVelocity = -body.velocity };
+		body.velocity = new Vector3(body.velocity.x, 0, 0);
+		s.SendMessage(message, contact);
+	}
+
+	[Fact]
+	public void LandingSlidesAndTheStopOnTheGroundHandsOverToTheEndOfTheRun()
+	{
+		SpriteScript s = Launched();
+		RunUntil(() => s.transform.position.y <= 0.26f, 2000);
+		Ground(s, "OnCollisionEnter");
+		Assert.Equal("none", s.flyType);
+		Assert.Equal(0.26f, s.transform.position.y, 3);
+		Assert.NotNull(GameObject.Find("pouf"));
+		float landedAt = s.groundElement.distanceTravelled;
+		for (int i = 0; i < 2000 && !s.dead; i++)
+		{
+			Ground(s, "OnCollisionStay");
+			Loop.Frame();
+		}
+		Assert.True(s.dead);
+		Assert.True(s.groundElement.distanceTravelled > landedAt);
+		RunUntil(() => PlayerPrefs.GetInt("playedSession") == 1);
+		Assert.Equal((int)Mathf.Round(s.groundElement.distanceTravelled), PlayerPrefs.GetInt("maxDistance"));
+		Assert.Equal(PlayerPrefs.GetInt("maxDistance"), PlayerPrefs.GetInt("cumuleDistance"));
+		NoException();
+	}
+
+	[Fact]
+	public void PastTheLastIceThePenguinFallsInTheWaterAndTheFlightEnds()
+	{
+		PlayerPrefs.SetFloat("fuelQuantity", 150);
+		SpriteScript s = Launched();
+		s.groundElement.distanceTravelled = 3600;
+		Rect boost = s.btBoost.GetComponent<GUITexture>().GetScreenRect();
+		Input.mousePosition = new Vector3(boost.center.x, boost.center.y, 0);
+		Input.SetMouseButton(0, true);
+		RunUntil(() => s.dead, 3000);
+		Assert.NotNull(GameObject.Find("plouf(Clone)"));
+		Assert.Equal(1f, s.transform.position.y, 3);
+		RunUntil(() => PlayerPrefs.GetInt("playedSession") == 1);
+		NoException();
+	}
+
+	[Fact]
+	public void TheJumpButtonMakesTheLaunchUseTheRampPower()
+	{
+		PlayerPrefs.SetFloat("powerRampeRight", 100);
+		SpriteScript s = Ready();
+		Tap(20);
+		RunUntil(() => s.transform.position.x >= -20);
+		Trigger(s, "jumper");
+		Click(s.btJump);
+		Assert.False(s.btJump.GetComponent<GUITexture>().enabled);
+		Assert.True(s.FXJump.GetComponent<GUITexture>().enabled);
+		RunUntil(() => s.transform.position.x >= -12);
+		Trigger(s, "endRampe");
+		Assert.Equal(5f * (1 + 5f / 10 / 3) * (1 + 5f / 10 / 2.5f + 4), s.GetComponent<Rigidbody>().velocity.x, 3);
+		NoException();
+	}
+
+	[Fact]
+	public void AFastHitBreaksASnowmanAndASlowOneStopsThePenguin()
+	{
+		PlayerPrefs.SetFloat("fuelQuantity", 150);
+		SpriteScript s = Launched();
+		Rect boost = s.btBoost.GetComponent<GUITexture>().GetScreenRect();
+		Input.mousePosition = new Vector3(boost.center.x, boost.center.y, 0);
+		Input.SetMouseButton(0, true);
+		RunUntil(() => s.speed > 15);
+		Input.SetMouseButton(0, false);
+		float speed = s.speed;
+		GameObject[] snowmen = { Spawn("bloc"), Spawn("bloc") };
+		Hit(s, snowmen[0], "snowmanObject/snowman");
+		Assert.Equal("deadSnowman", snowmen[0].transform.GetChild(0).name);
+		Assert.Equal(speed - speed / 3, s.speed, 3);
+		Hit(s, snowmen[1], "snowmanObject/snowman");
+		Assert.Equal("snowmanObject", snowmen[1].transform.GetChild(0).name);
+		Assert.Equal(0f, s.speed);
+		Loop.Frame();
+		Assert.Null(snowmen[0].transform.Find("deadSnowman/snowman").GetComponent<Collider>());
+		Assert.Equal(1, PlayerPrefs.GetInt("destruction1"));
+		NoException();
+	}
+
+	[Fact]
+	public void WithoutGearThePenguinFliesAsNothingWithoutBoost()
+	{
+		PlayerPrefs.SetString("statLuge", "0,0");
+		SpriteScript s = Enter(",,,,", "");
+		RunUntil(() => s.barLaunch.transform.localPosition == new Vector3(0, 1, 7.2f));
+		Assert.Equal("nothing", s.flyType);
+		Assert.Null(GameObject.Find("Plane"));
+		Assert.Equal(1000f, s.btBoost.transform.position.y);
+		Assert.Equal(0f, s.fuelQuantity);
+		Assert.Equal(0, PlayerPrefs.GetInt("firstTimeGlider") + PlayerPrefs.GetInt("firstTimeBoost"));
 		NoException();
 	}
 
