@@ -223,7 +223,9 @@ public static class GameScene
 
 public class RunTests : GameTest
 {
-	/// <summary>From the boot to the title, then the level "Game" with this player's gear: the game's own way in.</summary>
+	static readonly string[] helps = { "firstTimeGlider", "firstTimeBoost", "firstTimeRebond", "firstTimeHeat" };
+
+	/// <summary>From the boot to the title, then the level "Game" with this gear (a glider, a puppet, a sled, a booster).</summary>
 	static SpriteScript Enter(string stuff = "cartonvolant,pingu,plateau,,petard", string type = "planeur")
 	{
 		Scenes.Boot();
@@ -239,12 +241,22 @@ public class RunTests : GameTest
 		return s;
 	}
 
-	/// <summary>A later run: the help is seen; runs until the ramp waits for taps.</summary>
-	static SpriteScript Ready(string stuff = "cartonvolant,pingu,plateau,,petard", string type = "planeur")
+	/// <summary>A run whose help was seen before, up to the ramp waiting for taps.</summary>
+	static SpriteScript Ready()
 	{
-		foreach (string seen in new[] { "firstTimeGlider", "firstTimeBoost", "firstTimeRebond", "firstTimeHeat" }) PlayerPrefs.SetInt(seen, 1);
-		SpriteScript s = Enter(stuff, type);
+		foreach (string seen in helps) PlayerPrefs.SetInt(seen, 1);
+		SpriteScript s = Enter();
 		RunUntil(() => s.barLaunch.transform.localPosition == new Vector3(0, 1, 7.2f));
+		return s;
+	}
+
+	static SpriteScript Launched()
+	{
+		SpriteScript s = Ready();
+		Tap(20);
+		RunUntil(() => s.transform.position.x >= -12);
+		Trigger(s, "endRampe");
+		RunUntil(() => s.fly);
 		return s;
 	}
 
@@ -260,13 +272,68 @@ public class RunTests : GameTest
 		}
 	}
 
-	/// <summary>What the physics engine reports when the penguin meets a trigger or a collider of the scene.</summary>
-	static void Trigger(SpriteScript s, string name) { s.SendMessage("OnTriggerEnter", GameObject.Find(name).GetComponent<Collider>()); }
-
-	static void NoException()
+	/// <summary>The finger goes down on the button (the boost, the joystick at its top) and stays.</summary>
+	static void Hold(GameObject button, float up = 0)
 	{
-		System.IO.File.WriteAllText("/tmp/run.log", string.Join("\n", Debug.messages));
-		Assert.DoesNotContain(Debug.messages, m => m.Contains("Exception"));
+		Rect r = button.GetComponent<GUITexture>().GetScreenRect();
+		Input.mousePosition = new Vector3(r.center.x, r.center.y + up * (r.height / 2 - 1), 0);
+		Input.SetMouseButton(0, true);
+	}
+
+	// What the physics engine reports when the penguin meets a trigger of the scene or of an object.
+	static void Trigger(SpriteScript s, string name) { s.SendMessage("OnTriggerEnter", GameObject.Find(name).GetComponent<Collider>()); }
+	static void Hit(SpriteScript s, GameObject thing, string collider)
+	{
+		s.SendMessage("OnTriggerEnter", (thing.name == collider ? thing.transform : thing.transform.Find(collider)).GetComponent<Collider>());
+	}
+
+	/// <summary>The physics engine's contact with the ground: the collision message, and the body stopped at the surface.</summary>
+	static void Ground(SpriteScript s, string message)
+	{
+		var body = s.GetComponent<Rigidbody>();
+		var contact = new Collision { collider = GameObject.Find("solCollider").GetComponent<Collider>(), relativeVelocity = -body.velocity };
+		body.velocity = new Vector3(body.velocity.x, 0, 0);
+		s.SendMessage(message, contact);
+	}
+
+	/// <summary>An object of the level, named as ground and the generators name theirs.</summary>
+	static GameObject Spawn(string prefab)
+	{
+		var go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Game/" + prefab));
+		go.name = prefab;
+		return go;
+	}
+
+	static void NoException() { Assert.DoesNotContain(Debug.messages, m => m.Contains("Exception")); }
+
+	[Fact]
+	public void StartBuildsThePenguinAndShowsTheHelpBeforeTheRun()
+	{
+		PlayerPrefs.SetFloat("powerRampeLeft", 50);
+		PlayerPrefs.SetFloat("powerRampeRight", 50);
+		PlayerPrefs.SetFloat("fuelQuantity", 40);
+		PlayerPrefs.SetInt("money", 1234);
+		SpriteScript s = Enter();
+		Assert.Equal("planeur", s.flyType);
+		foreach (string gear in new[] { "Plane", "slider", "missile" }) Assert.Equal(s.spritePivot.transform, GameObject.Find(gear).transform.parent);
+		Assert.Equal(10f, s.leftPillar.transform.position.y, 3);
+		Assert.Equal(1.5f, s.tremplin.transform.localScale.y, 3);
+		Assert.Equal(1 + 5f / 10 / 2.5f + 0.5f * 4, s.launchPower, 3);
+		Assert.Equal("1,234", GameObject.Find("moneyText").GetComponent<GUIText>().text);
+		Assert.NotEqual("", GameObject.Find("tips").GetComponent<GUIText>().text);
+		Assert.NotEqual("", s.missionSystemScript.blocs[0].transform.Find("descr").GetComponent<GUIText>().text);
+		var help = ((parameterManager)GameObject.Find("parameterManager").GetComponent(typeof(parameterManager))).getShopData("help");
+		foreach (string type in new[] { "glider", "boost0", "boost1", "rebond", "boost2" })
+		{
+			RunUntil(() => GameObject.Find("btClose") != null);
+			Loop.Run(30);
+			Assert.Equal(help[type], GameObject.Find("popHelp/text").GetComponent<GUIText>().text);
+			Click(GameObject.Find("btClose"));
+			RunUntil(() => GameObject.Find("btClose") == null || GameObject.Find("popHelp/text").GetComponent<GUIText>().text != (string)help[type]);
+		}
+		RunUntil(() => s.barLaunch.transform.localPosition == new Vector3(0, 1, 7.2f));
+		foreach (string seen in helps) Assert.Equal(1, PlayerPrefs.GetInt(seen));
+		NoException();
 	}
 
 	[Fact]
@@ -285,14 +352,21 @@ public class RunTests : GameTest
 		NoException();
 	}
 
-	static SpriteScript Launched(string stuff = "cartonvolant,pingu,plateau,,petard", string type = "planeur")
+	[Fact]
+	public void TheJumpButtonMakesTheLaunchUseTheRampPower()
 	{
-		SpriteScript s = Ready(stuff, type);
+		PlayerPrefs.SetFloat("powerRampeRight", 100);
+		SpriteScript s = Ready();
 		Tap(20);
+		RunUntil(() => s.transform.position.x >= -20);
+		Trigger(s, "jumper");
+		Click(s.btJump);
+		Assert.False(s.btJump.GetComponent<GUITexture>().enabled);
+		Assert.True(s.FXJump.GetComponent<GUITexture>().enabled);
 		RunUntil(() => s.transform.position.x >= -12);
 		Trigger(s, "endRampe");
-		RunUntil(() => s.fly);
-		return s;
+		Assert.Equal(5f * (1 + 5f / 10 / 3) * (1 + 5f / 10 / 2.5f + 4), s.GetComponent<Rigidbody>().velocity.x, 3);
+		NoException();
 	}
 
 	[Fact]
@@ -304,16 +378,13 @@ public class RunTests : GameTest
 		float speed = s.speed, distance = s.groundElement.distanceTravelled;
 		Transform bloc = GameObject.Find("cBloc").transform;
 		float blocX = bloc.position.x;
-		Rect boost = s.btBoost.GetComponent<GUITexture>().GetScreenRect();
-		Input.mousePosition = new Vector3(boost.center.x, boost.center.y, 0);
-		Input.SetMouseButton(0, true);
+		Hold(s.btBoost);
 		Loop.Run(50);
+		Input.SetMouseButton(0, false);
+		Loop.Run(5);
 		Assert.Equal(speed + 50 * 0.15f, s.speed, 2);
 		Assert.Equal(10 - 50 * (1.1f - 1), s.fuelQuantity, 2);
 		Assert.Equal(s.fuelQuantity / 100, s.jaugeBooster.transform.localScale.x, 3);
-		Input.SetMouseButton(0, false);
-		Loop.Run(5);
-		Assert.Equal(10 - 50 * (1.1f - 1), s.fuelQuantity, 2);
 		Input.acceleration = new Vector3(-1, 0, 0);
 		Loop.Run(10);
 		Assert.InRange(s.transform.eulerAngles.z, 20, 90);
@@ -326,16 +397,18 @@ public class RunTests : GameTest
 		NoException();
 	}
 
-	static void Hit(SpriteScript s, GameObject thing, string collider)
+	[Fact]
+	public void WithTiltOffTheJoystickPitchesThePenguin()
 	{
-		s.SendMessage("OnTriggerEnter", (thing.name == collider ? thing.transform : thing.transform.Find(collider)).GetComponent<Collider>());
-	}
-	// An object of the level, named as ground and the generators name theirs.
-	static GameObject Spawn(string prefab)
-	{
-		var go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Game/" + prefab));
-		go.name = prefab;
-		return go;
+		PlayerPrefs.SetInt("accelero", 1);
+		SpriteScript s = Launched();
+		RunUntil(() => s.obJoystick.activeSelf && s.transform.position.x >= 15);
+		Loop.Run(10);
+		Assert.InRange(s.transform.eulerAngles.z, 270, 360);
+		Hold(s.obJoystick, 1);
+		Loop.Run(30);
+		Assert.InRange(s.transform.eulerAngles.z, 10, 90);
+		NoException();
 	}
 
 	[Fact]
@@ -343,8 +416,7 @@ public class RunTests : GameTest
 	{
 		PlayerPrefs.SetInt("money", 100);
 		SpriteScript s = Launched();
-		GameObject coin = s.decor.transform.Cast<Transform>().First(t => t.name == "coin").gameObject;
-		Hit(s, coin, "coin");
+		Hit(s, s.decor.transform.Cast<Transform>().First(t => t.name == "coin").gameObject, "coin");
 		Assert.Equal(101, s.money);
 		Assert.Equal(1, PlayerPrefs.GetInt("mission_piece_1"));
 		Hit(s, Spawn("bidon"), "bidon");
@@ -364,15 +436,6 @@ public class RunTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("nbMissionDone"));
 		Assert.Null(GameObject.Find("coin2D(Clone)"));
 		NoException();
-	}
-
-	/// <summary>The physics engine's contact with the ground: the collision message, and the body stopped at the surface.</summary>
-	static void Ground(SpriteScript s, string message)
-	{
-		var body = s.GetComponent<Rigidbody>();
-		var contact = new Collision { collider = GameObject.Find("solCollider").GetComponent<Collider>(), relativeVelocity = -body.velocity };
-		body.velocity = new Vector3(body.velocity.x, 0, 0);
-		s.SendMessage(message, contact);
 	}
 
 	[Fact]
@@ -403,10 +466,8 @@ public class RunTests : GameTest
 	{
 		PlayerPrefs.SetFloat("fuelQuantity", 150);
 		SpriteScript s = Launched();
-		s.groundElement.distanceTravelled = 3600;
-		Rect boost = s.btBoost.GetComponent<GUITexture>().GetScreenRect();
-		Input.mousePosition = new Vector3(boost.center.x, boost.center.y, 0);
-		Input.SetMouseButton(0, true);
+		s.groundElement.distanceTravelled = 3600; // the flight is far: past the last ice (3450 m), ground takes the sol away
+		Hold(s.btBoost);
 		RunUntil(() => s.dead, 3000);
 		Assert.NotNull(GameObject.Find("plouf(Clone)"));
 		Assert.Equal(1f, s.transform.position.y, 3);
@@ -415,30 +476,11 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void TheJumpButtonMakesTheLaunchUseTheRampPower()
-	{
-		PlayerPrefs.SetFloat("powerRampeRight", 100);
-		SpriteScript s = Ready();
-		Tap(20);
-		RunUntil(() => s.transform.position.x >= -20);
-		Trigger(s, "jumper");
-		Click(s.btJump);
-		Assert.False(s.btJump.GetComponent<GUITexture>().enabled);
-		Assert.True(s.FXJump.GetComponent<GUITexture>().enabled);
-		RunUntil(() => s.transform.position.x >= -12);
-		Trigger(s, "endRampe");
-		Assert.Equal(5f * (1 + 5f / 10 / 3) * (1 + 5f / 10 / 2.5f + 4), s.GetComponent<Rigidbody>().velocity.x, 3);
-		NoException();
-	}
-
-	[Fact]
 	public void AFastHitBreaksASnowmanAndASlowOneStopsThePenguin()
 	{
 		PlayerPrefs.SetFloat("fuelQuantity", 150);
 		SpriteScript s = Launched();
-		Rect boost = s.btBoost.GetComponent<GUITexture>().GetScreenRect();
-		Input.mousePosition = new Vector3(boost.center.x, boost.center.y, 0);
-		Input.SetMouseButton(0, true);
+		Hold(s.btBoost);
 		RunUntil(() => s.speed > 15);
 		Input.SetMouseButton(0, false);
 		float speed = s.speed;
@@ -465,39 +507,7 @@ public class RunTests : GameTest
 		Assert.Null(GameObject.Find("Plane"));
 		Assert.Equal(1000f, s.btBoost.transform.position.y);
 		Assert.Equal(0f, s.fuelQuantity);
-		Assert.Equal(0, PlayerPrefs.GetInt("firstTimeGlider") + PlayerPrefs.GetInt("firstTimeBoost"));
+		Assert.Equal(0, helps.Sum(PlayerPrefs.GetInt));
 		NoException();
-	}
-
-	[Fact]
-	public void StartBuildsThePenguinAndShowsTheHelpBeforeTheRun()
-	{
-		PlayerPrefs.SetFloat("powerRampeLeft", 50);
-		PlayerPrefs.SetFloat("powerRampeRight", 50);
-		PlayerPrefs.SetFloat("fuelQuantity", 40);
-		PlayerPrefs.SetInt("money", 1234);
-		SpriteScript s = Enter();
-		Assert.Equal("planeur", s.flyType);
-		foreach (string gear in new[] { "Plane", "slider", "missile" }) Assert.Equal(s.spritePivot.transform, GameObject.Find(gear).transform.parent);
-		Assert.Equal(10f, s.leftPillar.transform.position.y, 3);
-		Assert.Equal(1.5f, s.tremplin.transform.localScale.y, 3);
-		Assert.Equal(1 + 5f / 10 / 2.5f + 0.5f * 4, s.launchPower, 3);
-		Assert.Equal("1,234", GameObject.Find("moneyText").GetComponent<GUIText>().text);
-		Assert.NotEqual("", GameObject.Find("tips").GetComponent<GUIText>().text);
-		Assert.NotEqual("", s.missionSystemScript.blocs[0].transform.Find("descr").GetComponent<GUIText>().text);
-
-		var help = ((parameterManager)GameObject.Find("parameterManager").GetComponent(typeof(parameterManager))).getShopData("help");
-		foreach (string type in new[] { "glider", "boost0", "boost1", "rebond", "boost2" })
-		{
-			RunUntil(() => GameObject.Find("btClose") != null);
-			Loop.Run(30);
-			Assert.Equal(help[type], GameObject.Find("popHelp/text").GetComponent<GUIText>().text);
-			Click(GameObject.Find("btClose"));
-			RunUntil(() => GameObject.Find("btClose") == null || GameObject.Find("popHelp/text").GetComponent<GUIText>().text != (string)help[type]);
-		}
-		RunUntil(() => s.barLaunch.transform.localPosition == new Vector3(0, 1, 7.2f));
-		foreach (string seen in new[] { "firstTimeGlider", "firstTimeBoost", "firstTimeRebond", "firstTimeHeat" }) Assert.Equal(1, PlayerPrefs.GetInt(seen));
-		NoException();
-		System.IO.File.WriteAllText("/tmp/run.log", string.Join("\n", Debug.messages));
 	}
 }
