@@ -49,7 +49,7 @@ public static class GameScene
 		var sprite = Make("Sprite", null, typeof(Rigidbody), typeof(ConstantForce), typeof(AudioSource));
 		sprite.transform.position = new Vector3(-45, 40.5f, 0);
 		var body = sprite.GetComponent<Rigidbody>();
-		body.useGravity = false;
+		body.useGravity = false; // the run pushes its own gravity through the ConstantForce
 		body.drag = 0.5f;
 		body.constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
 		Transform spritePivot = Make("SpritePivot", sprite.transform, typeof(troughtThing)).transform;
