@@ -109,6 +109,7 @@ public class EndOfRunTests : GameTest
 
 		GameObject spriteOb = Obj("Sprite", typeof(Rigidbody), typeof(AudioSource), typeof(ConstantForce));
 		spriteOb.transform.position = new Vector3(-20, 30, 0);
+		spriteOb.GetComponent<Rigidbody>().isKinematic = true; // the tests move the body by hand: the physics step leaves it alone
 		GameObject pivotSprite = Obj("SpritePivot");
 		pivotSprite.transform.parent = spriteOb.transform;
 		var sol = Obj("solCollider", typeof(AudioSource), typeof(BoxCollider));
