@@ -129,7 +129,7 @@ public static class GameScene
 		s.frottement = Prefab("frottement");
 		s.pilierSpin = Make("pilierSpin", ui);
 		s.textureBoosterIG = Blanks<Texture2D>(3);
-		s.soundTab = Blanks<AudioClip>(18);
+		s.soundTab = Blanks<AudioClip>(20);
 		foreach (string n in new[] { "popupRevive", "btYesRevive", "btNoRevive", "popupReviveNoHeart", "btYesReviveNoHeart", "btNoReviveNoHeart", "popupReviveIAP", "btYesReviveIAP", "btNoReviveIAP" })
 			typeof(SpriteScript).GetField(n).SetValue(s, Gui(n, ui, -10, 0.5f));
 		s.reviveNb = Text("reviveNb", ui);
@@ -458,6 +458,7 @@ public class RunTests : GameTest
 		RunUntil(() => PlayerPrefs.GetInt("playedSession") == 1);
 		Assert.Equal((int)Mathf.Round(s.groundElement.distanceTravelled), PlayerPrefs.GetInt("maxDistance"));
 		Assert.Equal(PlayerPrefs.GetInt("maxDistance"), PlayerPrefs.GetInt("cumuleDistance"));
+		RunUntil(() => GameObject.Find("scoreBoard(Clone)") != null);
 		NoException();
 	}
 
