@@ -93,7 +93,7 @@ public class EndOfRunTests : GameTest
 		Obj("aiguilleUI");
 		Obj("blocUI");
 		Obj("altimetre");
-		Obj("warningAltitude");
+		Obj("warningAltitude", typeof(GUITexture), typeof(warningAltitude));
 		Obj("cloud0");
 		Obj("cloud2");
 		Obj("coinTotal");
@@ -127,7 +127,7 @@ public class EndOfRunTests : GameTest
 			f.target = spriteOb.transform;
 			f.speedFX = Obj("speedFX");
 			f.overSpeedEffect = Obj("overSpeedEffect");
-			f.fx1 = f.fx2 = f.fx3 = Obj("fx");
+			f.fx1 = f.fx2 = f.fx3 = Obj("fx", typeof(Renderer), typeof(speedLine));
 		});
 
 		GameObject pauseBloc = Obj("blocPause");

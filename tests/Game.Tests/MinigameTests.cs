@@ -91,7 +91,7 @@ public class MinigameTests : MapTest
 			lines[r] = (colliderJack)Block("line" + r, new Vector3(r * 2 - 2, 0, 4), 0.5f).AddComponent(typeof(colliderJack));
 		}
 		game.col1 = lines[0]; game.col2 = lines[1]; game.col3 = lines[2];
-		Block("tirette", new Vector3(5, 0, 5));
+		Block("tirette", new Vector3(5, 0, 5)).AddComponent(typeof(tirette));
 		game.txtPieceInfo = Ui<TextMesh>("pieceInfo");
 		game.txtBourseInfo = Ui<TextMesh>("bourseInfo");
 		game.txtCoffreInfo = Ui<TextMesh>("coffreInfo");
@@ -302,10 +302,9 @@ public class MinigameTests : MapTest
 		Loop.RunSeconds(2f);
 	}
 
-	// The lever's "play" has no receiver among the game's scripts (its animation is not in the sources): Unity logs that, and nothing else is logged.
 	static void LeverOnly()
 	{
-		Assert.Equal(new[] { "Error: SendMessage play has no receiver!" }, Debug.messages.Where(m => m.StartsWith("Error") || m.Contains("Exception:")));
+		Assert.Empty(Debug.messages.Where(m => m.StartsWith("Error") || m.Contains("Exception:")));
 	}
 
 	/// <summary>The jackpot scene with the reels' starting angles drawn from the seed (UnityEngine.Random.Range in Start).</summary>

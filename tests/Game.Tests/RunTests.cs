@@ -43,7 +43,7 @@ public static class GameScene
 		Transform cible = Make("objectDistance", ui).transform;
 		Transform cibleur = Make("cibleur", cible).transform;
 		Make("distancerText", cible, typeof(TextMesh));
-		Gui("warningAltitude", ui, 0.5f, 0.5f);
+		Gui("warningAltitude", ui, 0.5f, 0.5f).AddComponent(typeof(warningAltitude));
 		Transform barLaunch = Make("barLaunch", ui).transform;
 
 		var sprite = Make("Sprite", null, typeof(Rigidbody), typeof(ConstantForce), typeof(AudioSource));
@@ -162,9 +162,9 @@ public static class GameScene
 		follow.target = sprite.transform;
 		follow.thirdPerson = false;
 		follow.speedFX = Make("speedFX", scramble.transform);
-		follow.fx1 = Make("fx1", follow.speedFX.transform);
-		follow.fx2 = Make("fx2", follow.speedFX.transform);
-		follow.fx3 = Make("fx3", follow.speedFX.transform);
+		follow.fx1 = Make("fx1", follow.speedFX.transform, typeof(Renderer), typeof(speedLine));
+		follow.fx2 = Make("fx2", follow.speedFX.transform, typeof(Renderer), typeof(speedLine));
+		follow.fx3 = Make("fx3", follow.speedFX.transform, typeof(Renderer), typeof(speedLine));
 		follow.overSpeedEffect = Make("overSpeedEffect", null);
 		var speedFx = (speedEffect)Make("speedEffect", scramble.transform, typeof(Renderer)).AddComponent(typeof(speedEffect));
 		speedFx.listImage = Blanks<Texture2D>(2);
