@@ -110,7 +110,7 @@ namespace UnityEngine
 		}
 		public static void OpenURL(string url) { openedURLs.Add(url); Debug.Log("OpenURL " + url); }
 		public static void Quit() { quitRequested = true; PlayerPrefs.Save(); }
-		internal static void Reset() { loadedLevelName = string.Empty; openedURLs.Clear(); quitRequested = false; }
+		internal static void Reset() { loadedLevelName = string.Empty; openedURLs.Clear(); quitRequested = false; internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork; }
 	}
 
 	/// <summary>A key/value store kept in memory; Save() (and quit) writes it to the file named by PlayerPrefs.path, if any.</summary>
@@ -217,6 +217,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, Mathf.Infinity); }
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
 		{

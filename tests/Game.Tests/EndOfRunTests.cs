@@ -93,7 +93,7 @@ public class EndOfRunTests : GameTest
 		Obj("aiguilleUI");
 		Obj("blocUI");
 		Obj("altimetre");
-		Obj("warningAltitude");
+		Obj("warningAltitude", typeof(GUITexture), typeof(warningAltitude));
 		Obj("cloud0");
 		Obj("cloud2");
 		Obj("coinTotal");
@@ -109,6 +109,7 @@ public class EndOfRunTests : GameTest
 
 		GameObject spriteOb = Obj("Sprite", typeof(Rigidbody), typeof(AudioSource), typeof(ConstantForce));
 		spriteOb.transform.position = new Vector3(-20, 30, 0);
+		spriteOb.GetComponent<Rigidbody>().isKinematic = true; // the tests move the body by hand: the physics step leaves it alone
 		GameObject pivotSprite = Obj("SpritePivot");
 		pivotSprite.transform.parent = spriteOb.transform;
 		var sol = Obj("solCollider", typeof(AudioSource), typeof(BoxCollider));
@@ -126,7 +127,7 @@ public class EndOfRunTests : GameTest
 			f.target = spriteOb.transform;
 			f.speedFX = Obj("speedFX");
 			f.overSpeedEffect = Obj("overSpeedEffect");
-			f.fx1 = f.fx2 = f.fx3 = Obj("fx");
+			f.fx1 = f.fx2 = f.fx3 = Obj("fx", typeof(Renderer), typeof(speedLine));
 		});
 
 		GameObject pauseBloc = Obj("blocPause");
