@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -147,6 +148,49 @@ public class AchievementTests : MapTest
 		Assert.Equal(0, PlayerPrefs.GetInt("challengeActif"));
 		Assert.Equal(System.DateTime.Now.Day, PlayerPrefs.GetInt("challengeDay"));
 		Assert.StartsWith("challenge_1", PlayerPrefs.GetString("challengeToDo"));
+		NoErrors();
+	}
+
+	[Fact]
+	public void ARunKeepsTheUnfinishedMissionsTakesANewOneAndPaysWhenDone()
+	{
+		PlayerPrefs.SetString("activeMission", "mission_looping_1,mission_piece_1,mission_bidon_1");
+		PlayerPrefs.SetInt("mission_piece_1", 20);
+		SpriteScript s = RunTests.Enter();
+		Assert.Equal("mission_looping_1,mission_bidon_1,mission_mammouth_1", PlayerPrefs.GetString("activeMission"));
+		GameObject mammoth = s.missionSystemScript.blocs[2];
+		Assert.Equal("Hit a mammoth.", Text(mammoth, "descr"));
+		Assert.Equal("+50", Text(mammoth, "gainMission"));
+
+		s.achievManager.setMissionProgress("mission_mammouth_1");
+		Assert.Equal(1, PlayerPrefs.GetInt("mission_mammouth_1"));
+		Assert.Equal("OK", Text(mammoth, "gainMission"));
+		Assert.Equal(1, PlayerPrefs.GetInt("nbMissionDone"));
+		Assert.Equal(50, PlayerPrefs.GetInt("money"));
+		Loop.Run(20);
+		Assert.Equal("Hit a mammoth.", Text(GameObject.Find("popInfo(Clone)"), "descr"));
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheDaysChallengeIsDoneInTheRunAndTheScoreBoardValidatesIt()
+	{
+		PlayerPrefs.SetString("challengeToDo", "challenge_2b");
+		PlayerPrefs.SetInt("challengeActif", 1);
+		SpriteScript s = RunTests.Enter();
+		missionSystem missions = s.missionSystemScript;
+		Assert.Equal("Reach 150 km/h.", Text(missions.blocBarreChallenge[0], "descr"));
+		Assert.Equal("Hit 2 mammoths.", Text(missions.blocBarreChallenge[1], "descr"));
+
+		missions.updateChallenge(new UnityScript.Lang.Array("speed", 120f));
+		missions.updateChallenge(new object[] { "mammuth", 0 });
+		Assert.Equal(new[] { 0f, 0.5f }, missions.jaugesChallenge.Select(j => j.transform.localScale.x));
+		missions.updateChallenge(new UnityScript.Lang.Array("speed", 150f));
+		missions.updateChallenge(new object[] { "mammuth", 0 });
+		Assert.Equal("challenge_2b", missions.challengeDoneToValid);
+		Assert.Equal("2/2", missions.texteBulle.text);
+		s.StartCoroutine(s.gotoScoreBoard());
+		Assert.Equal(1, PlayerPrefs.GetInt("challenge_2b"));
 		NoErrors();
 	}
 }

@@ -226,7 +226,7 @@ public class RunTests : GameTest
 	static readonly string[] helps = { "firstTimeGlider", "firstTimeBoost", "firstTimeRebond", "firstTimeHeat" };
 
 	/// <summary>From the boot to the title, then the level "Game" with this gear (a glider, a puppet, a sled, a booster).</summary>
-	static SpriteScript Enter(string stuff = "cartonvolant,pingu,plateau,,petard", string type = "planeur")
+	internal static SpriteScript Enter(string stuff = "cartonvolant,pingu,plateau,,petard", string type = "planeur")
 	{
 		Scenes.Boot();
 		RunUntil(() => Application.loadedLevelName == "intro");
