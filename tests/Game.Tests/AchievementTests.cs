@@ -2,6 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
+/// <summary>achievementManager's achievements, missions and daily challenge; the achievements and missions panels on the map;
+/// missionSystem's missions and challenge in the run.</summary>
 public class AchievementTests : MapTest
 {
 	/// <summary>The boot's persistent managers, up to the title screen; returns the achievementManager.</summary>
@@ -33,6 +35,21 @@ public class AchievementTests : MapTest
 		Assert.Empty(GameObject.Find("googlePlay").GetComponent<googlePlayServices>().requests);
 		RunUntil(() => GameObject.Find("popupAchievement") == null);
 		NoErrors();
+	}
+
+	[Fact]
+	public void RentedGearOrAnAchievementAlreadyDoneUnlocksNothing()
+	{
+		PlayerPrefs.SetInt("altitude_1", 2);
+		achievementManager manager = Managers();
+		manager.StartCoroutine(manager.setAchievement("altitude_1"));
+		PlayerPrefs.SetInt("equipmentRent", 1);
+		manager.StartCoroutine(manager.setAchievement("altitude_2"));
+		Loop.Run(1);
+		Assert.Null(GameObject.Find("popupAchievement"));
+		Assert.Equal(2, PlayerPrefs.GetInt("altitude_1"));
+		Assert.Equal(0, PlayerPrefs.GetInt("altitude_2"));
+		Assert.Equal(0, PlayerPrefs.GetInt("nbAchievementDone"));
 	}
 
 	[Fact]
@@ -119,21 +136,6 @@ public class AchievementTests : MapTest
 		Click(GameObject.Find("achievement/videos/v0"));
 		RunUntil(() => Application.loadedLevelName == "loaderVideo");
 		NoErrors();
-	}
-
-	[Fact]
-	public void RentedGearOrAnAchievementAlreadyDoneUnlocksNothing()
-	{
-		PlayerPrefs.SetInt("altitude_1", 2);
-		achievementManager manager = Managers();
-		manager.StartCoroutine(manager.setAchievement("altitude_1"));
-		PlayerPrefs.SetInt("equipmentRent", 1);
-		manager.StartCoroutine(manager.setAchievement("altitude_2"));
-		Loop.Run(1);
-		Assert.Null(GameObject.Find("popupAchievement"));
-		Assert.Equal(2, PlayerPrefs.GetInt("altitude_1"));
-		Assert.Equal(0, PlayerPrefs.GetInt("altitude_2"));
-		Assert.Equal(0, PlayerPrefs.GetInt("nbAchievementDone"));
 	}
 
 	[Fact]
