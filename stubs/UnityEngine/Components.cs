@@ -68,7 +68,8 @@ namespace UnityEngine
 		public Material sharedMaterial { get { return mats[0]; } set { mats[0] = value; } }
 		public Material[] materials { get { return mats; } set { mats = value; } }
 		public Material[] sharedMaterials { get { return mats; } set { mats = value; } }
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
+		internal bool seen;
+		public bool isVisible { get { return seen; } }
 		public int sortingOrder;
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 		internal override Component CloneShell()
@@ -196,6 +197,14 @@ namespace UnityEngine
 		{
 			Vector3 s = WorldToScreenPoint(world);
 			return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
+		}
+		// Whether any part of the box is in front of the camera and inside its view.
+		internal bool Sees(Bounds b)
+		{
+			Quaternion toCamera = Quaternion.Inverse(transform.rotation);
+			Vector3 local = toCamera * (b.center - transform.position);
+			float reach = b.extents.magnitude, hh = HalfHeight(Math.Max(local.z, nearClipPlane)), hw = hh * aspect;
+			return local.z + reach > nearClipPlane && Math.Abs(local.x) - reach <= hw && Math.Abs(local.y) - reach <= hh;
 		}
 		public Ray ScreenPointToRay(Vector3 p)
 		{

@@ -1,4 +1,5 @@
 // Stand-in for the Unity player loop: the scene's objects, Awake/Start/Update/FixedUpdate/LateUpdate/OnGUI each frame,
+// OnBecameVisible/OnBecameInvisible as renderers enter and leave the main camera's view,
 // messages by name, coroutines, Invoke, deferred Destroy and level loading. Time is simulated: a frame is Loop.step seconds.
 using System;
 using System.Collections;
@@ -110,7 +111,9 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.Advance(step);
-			List<MonoBehaviour> live = Behaviours();
+			var all = new List<Component>();
+			foreach (GameObject go in AllObjects()) all.AddRange(go.components);
+			List<MonoBehaviour> live = all.FindAll(c => c is MonoBehaviour mb && mb.awoken).ConvertAll(c => (MonoBehaviour)c);
 			foreach (MonoBehaviour mb in live)
 				if (!mb.started && Runs(mb))
 				{
@@ -121,13 +124,22 @@ namespace UnityEngine
 			if (Time.timeScale > 0f)
 			{
 				foreach (MonoBehaviour mb in live) if (mb.started && Runs(mb)) Call(mb, "FixedUpdate", null, false);
-				foreach (Object rb in Object.FindObjectsOfType(typeof(Rigidbody))) ((Rigidbody)rb).Step(Time.fixedDeltaTime);
+				foreach (Component c in all) if (c is Rigidbody rb && !rb.destroyed) rb.Step(Time.fixedDeltaTime);
 				Resume(c => c.wait is WaitForFixedUpdate);
 			}
 			foreach (MonoBehaviour mb in live) if (mb.started && Runs(mb)) Call(mb, "Update", null, false);
 			RunInvokes();
 			Resume(Ready);
 			foreach (MonoBehaviour mb in live) if (mb.started && Runs(mb)) Call(mb, "LateUpdate", null, false);
+			Camera cam = Camera.main;
+			foreach (Component c in all)
+			{
+				if (!(c is Renderer r) || r.destroyed) continue;
+				bool seen = cam != null && r.enabled && r.gameObject.activeInHierarchy && cam.Sees(r.bounds);
+				if (seen == r.seen) continue;
+				r.seen = seen;
+				Deliver(r.gameObject, seen ? "OnBecameVisible" : "OnBecameInvisible", null);
+			}
 			foreach (MonoBehaviour mb in live) if (mb.started && Runs(mb)) Call(mb, "OnGUI", null, false);
 			DestroyPending(); // objects destroyed during the frame are gone before its end, as in Unity
 			Resume(c => c.wait is WaitForEndOfFrame);
@@ -137,14 +149,6 @@ namespace UnityEngine
 		}
 
 		private static bool Runs(MonoBehaviour mb) { return !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy && mb.gameObject.inScene; }
-		private static List<MonoBehaviour> Behaviours()
-		{
-			var list = new List<MonoBehaviour>();
-			foreach (GameObject go in AllObjects())
-				foreach (Component c in go.components) if (c is MonoBehaviour mb && mb.awoken) list.Add(mb);
-			return list;
-		}
-
 		// ---- messages ----
 		private static MethodInfo Find(Type type, string name, object value)
 		{

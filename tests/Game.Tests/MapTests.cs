@@ -408,6 +408,7 @@ public class MapTests : MapTest
 		Assert.NotEqual(0f, objects["yoyoOcean"].transform.localEulerAngles.x);
 		Assert.Equal(Vector2.one, (Vector2)objects["zoomInElastic"].transform.localScale);
 		Assert.NotNull(objects["requin"].renderer.material.mainTexture);
+		Assert.NotEqual(1f, objects["nuage"].transform.localScale.y); // a cloud in view pulses
 		NoErrors();
 	}
 }
