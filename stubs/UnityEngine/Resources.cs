@@ -7,7 +7,8 @@
 //   arrays "a,b,c" (or "a;b;c" when the items hold commas),
 //   "@child/path" for an object of the prefab, and any other name for a blank asset of the member's type (art, sound; for a
 //   component, the component on a blank object of another prefab).
-// Anything else asked for (art, sound, movies, a missing prefab) is a blank placeholder of the asked type.
+// Anything else asked for (art, sound, movies, a missing prefab) is a blank placeholder of the asked type; a missing text
+// asset (TextAsset asked, no file) loads as null, as in Unity.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -49,6 +50,8 @@ namespace UnityEngine
 				result = ReadPrefab(File.ReadAllLines(file), path);
 			else if (file != null && (file.EndsWith(".xml") || file.EndsWith(".txt")) && (type == null || type.IsAssignableFrom(typeof(TextAsset))))
 				result = new TextAsset(File.ReadAllText(file));
+			else if (type == typeof(TextAsset))
+				return null;
 			else
 				result = Placeholder(type ?? AssetType(path), Path.GetFileName(path));
 			result.name = Path.GetFileName(path);

@@ -3,17 +3,24 @@ using Xunit;
 
 public class BootTests : GameTest
 {
-	[Fact]
-	public void BootLoadsTheManagersAndFadesToIntro()
+	// French has no localization file: the code falls back to the English one.
+	[Theory]
+	[InlineData(SystemLanguage.English)]
+	[InlineData(SystemLanguage.French)]
+	public void BootLoadsTheManagersAndFadesToIntro(SystemLanguage language)
 	{
+		Application.systemLanguage = language;
 		loadingScreen screen = Scenes.Boot();
 		GUITexture fadeTexture = GameObject.Find("fade").GetComponent<GUITexture>();
 		RunUntil(() => Application.loadedLevelName == "intro");
 
-		Assert.Contains("LANGUAGE SELECTED : English", Debug.messages);
+		Assert.Contains("LANGUAGE SELECTED : " + language, Debug.messages);
+		Assert.DoesNotContain(Debug.messages, m => m.Contains("Exception"));
 		foreach (string name in new[] { "localizationManager", "popupManager", "parameterManager", "achievementManager", "actionManager", "IAPmanager", "FACEBOOK", "timeManager" })
 			Assert.True(GameObject.Find(name) != null, name + string.Join("\n", Debug.messages));
-		Assert.True(((localizationManager)GameObject.Find("localizationManager").GetComponent(typeof(localizationManager))).loaded);
+		var loca = (localizationManager)GameObject.Find("localizationManager").GetComponent(typeof(localizationManager));
+		Assert.True(loca.loaded);
+		Assert.Equal("Loading...", loca.getTextLocalized("localization_453"));
 		var param = (parameterManager)GameObject.Find("parameterManager").GetComponent(typeof(parameterManager));
 		Assert.True(param.allLoaded);
 		for (int i = 0; i < 5; i++) Assert.Equal(-1, PlayerPrefs.GetInt("betterItem_" + i));
