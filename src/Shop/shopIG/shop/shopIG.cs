@@ -225,7 +225,7 @@ public class shopIG : MonoBehaviour
 		
 		switch (t) {
 			case "acheter0":
-				price = Convert.ToInt32(hashPrice["0"]);
+				price = Convert.ToInt32(hashPrice[0]);
 				if(main.money >= price){
 					nbBoostBought++;
 					
@@ -251,7 +251,7 @@ public class shopIG : MonoBehaviour
 				
 			break;
 			case "acheter1":
-				price = Convert.ToInt32(hashPrice["1"]);
+				price = Convert.ToInt32(hashPrice[1]);
 				if(main.money >= price){
 					nbBoostBought++;
 					
@@ -277,7 +277,7 @@ public class shopIG : MonoBehaviour
 				inAnimation = false;
 			break;
 			case "acheter2":
-				price = Convert.ToInt32(hashPrice["2"]);
+				price = Convert.ToInt32(hashPrice[2]);
 				if(main.money >= price){
 					nbBoostBought++;
 					
@@ -330,7 +330,7 @@ public class shopIG : MonoBehaviour
 				}
 				else{
 					
-					price = Convert.ToInt32(hashPrice["0"]);
+					price = Convert.ToInt32(hashPrice[0]);
 					if(main.money >= price){
 						nbBoostBought++;
 						
@@ -357,7 +357,7 @@ public class shopIG : MonoBehaviour
 					setPopup("videoBooster");
 				}
 				else{
-					price = Convert.ToInt32(hashPrice["1"]);
+					price = Convert.ToInt32(hashPrice[1]);
 					if(main.money >= price){
 						nbBoostBought++;
 						
@@ -384,7 +384,7 @@ public class shopIG : MonoBehaviour
 					setPopup("videoBooster");
 				}
 				else{
-					price = Convert.ToInt32(hashPrice["2"]);
+					price = Convert.ToInt32(hashPrice[2]);
 					if(main.money >= price){
 						nbBoostBought++;
 						
