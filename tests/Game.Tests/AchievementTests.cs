@@ -139,6 +139,18 @@ public class AchievementTests : MapTest
 	}
 
 	[Fact]
+	public void TheIntroVideoButtonGoesStraightToTheMovieOnceItIsDownloaded()
+	{
+		PlayerPrefs.SetInt("videoDownloaded", 1);
+		mapScript map = Map(0, 0);
+		map.switchAchievement("achievement");
+		Loop.Run(3);
+		Click(GameObject.Find("achievement/videos/v0"));
+		RunUntil(() => Application.loadedLevelName == "Demo_FullScreen");
+		NoErrors();
+	}
+
+	[Fact]
 	public void YesterdaysUnfinishedChallengeMakesWayForANewOne()
 	{
 		PlayerPrefs.SetString("challengeToDo", "challenge_3a");

@@ -82,6 +82,15 @@ public class IntroTests : GameTest
 	public void FirstPlayWritesTheDefaultGearAsksForTiltThenPlaysTheVideo()
 	{
 		intro s = OpenIntro();
+		bool musicEnded = false;
+		// "loaderVideo": the downloader's object; "Demo_FullScreen": the movie's.
+		Loop.levelLoaded += level =>
+		{
+			if (level == "loaderVideo") new GameObject("downloader", typeof(downloaderInitializer), typeof(obbDownloader), typeof(killMusicForVideo));
+			if (level != "Demo_FullScreen") return;
+			musicEnded = GameObject.Find("musicIntro") == null;
+			new GameObject("video", typeof(introVideo), typeof(video));
+		};
 		Press(s.btPlay);
 
 		Assert.Equal(",,,,", PlayerPrefs.GetString("stuff"));
@@ -95,6 +104,11 @@ public class IntroTests : GameTest
 		Click(GameObject.Find("popup/btNo"));
 		RunUntil(() => Application.loadedLevelName == "loaderVideo");
 		Assert.Equal(1, PlayerPrefs.GetInt("accelero"));
+		RunUntil(() => Handheld.lastMovie != null);
+		Assert.Equal("story_L2F.mp4", Handheld.lastMovie);
+		Assert.Equal("Demo_FullScreen", Application.loadedLevelName);
+		Assert.True(musicEnded);
+		Assert.Equal(1, PlayerPrefs.GetInt("videoDownloaded"));
 		NoException();
 	}
 

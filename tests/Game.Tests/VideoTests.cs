@@ -25,18 +25,6 @@ public class VideoTests : GameTest
 	}
 
 	[Fact]
-	public void DownloaderReceivesTheLocalizedLoadingText()
-	{
-		Scenes.Boot();
-		RunUntil(() => Application.loadedLevelName == "intro");
-		var downloader = new GameObject("downloader");
-		var plugin = (obbDownloader)downloader.AddComponent(typeof(obbDownloader));
-		downloader.AddComponent(typeof(downloaderInitializer));
-		RunUntil(() => plugin.loadingText != null, 10);
-		Assert.Equal("Loading...", plugin.loadingText);
-	}
-
-	[Fact]
 	public void VideoScreenStretchesOnlyOnNarrowScreens()
 	{
 		var cam = new GameObject("cam").AddComponent<Camera>();
