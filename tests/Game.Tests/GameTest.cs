@@ -20,10 +20,11 @@ public abstract class GameTest
 		Assert.True(condition(), "condition not reached; log:\n" + string.Join("\n", Debug.messages));
 	}
 
-	/// <summary>A click: press on the object's GUITexture, a frame, release, a frame.</summary>
+	/// <summary>A click: press on the object's GUITexture, a frame, release, a frame. Only a point on the screen can be pressed.</summary>
 	protected static void Click(GameObject button)
 	{
 		Rect r = button.GetComponent<GUITexture>().GetScreenRect();
+		Assert.True(new Rect(0, 0, Screen.width, Screen.height).Contains(r.center), button.name + " is off the screen at " + r.center);
 		Input.mousePosition = new Vector3(r.center.x, r.center.y, 0);
 		Input.SetMouseButton(0, true);
 		Loop.Frame();

@@ -82,11 +82,15 @@ public class IntroTests : GameTest
 	public void FirstPlayWritesTheDefaultGearAsksForTiltThenPlaysTheVideo()
 	{
 		intro s = OpenIntro();
-		bool musicEnded = false;
+		bool musicPlaysOn = false, musicEnded = false;
 		// "loaderVideo": the downloader's object; "Demo_FullScreen": the movie's.
 		Loop.levelLoaded += level =>
 		{
-			if (level == "loaderVideo") new GameObject("downloader", typeof(downloaderInitializer), typeof(obbDownloader), typeof(killMusicForVideo));
+			if (level == "loaderVideo")
+			{
+				musicPlaysOn = GameObject.Find("musicIntro") != null;
+				new GameObject("downloader", typeof(downloaderInitializer), typeof(obbDownloader), typeof(killMusicForVideo));
+			}
 			if (level != "Demo_FullScreen") return;
 			musicEnded = GameObject.Find("musicIntro") == null;
 			new GameObject("video", typeof(introVideo), typeof(video));
@@ -107,7 +111,7 @@ public class IntroTests : GameTest
 		RunUntil(() => Handheld.lastMovie != null);
 		Assert.Equal("story_L2F.mp4", Handheld.lastMovie);
 		Assert.Equal("Demo_FullScreen", Application.loadedLevelName);
-		Assert.True(musicEnded);
+		Assert.True(musicPlaysOn && musicEnded);
 		Assert.Equal(1, PlayerPrefs.GetInt("videoDownloaded"));
 		NoException();
 	}
@@ -129,6 +133,7 @@ public class IntroTests : GameTest
 		Press(s.btPlay);
 		RunUntil(() => Application.loadedLevelName == "newMap");
 		Assert.Equal("default", PlayerPrefs.GetString("initMenu"));
+		Assert.NotNull(GameObject.Find("musicIntro"));
 		Assert.False(PlayerPrefs.HasKey("stuff"));
 		NoException();
 	}

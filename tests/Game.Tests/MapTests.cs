@@ -56,6 +56,7 @@ public class MapTests : MapTest
 		foreach (string[] pair in new[] { new[] { "btHome", "homeBar" }, new[] { "btRampe", "rampeBar" }, new[] { "btAchievement", "containerAchievement" },
 			new[] { "btClose", "containerClose" }, new[] { "btGamecenter", "containerGC" }, new[] { "txtNotifVideo", "notifVideo" }, new[] { "txtOmbreNotifVideo", "notifVideo" } })
 			objects[pair[0]].transform.parent = objects[pair[1]].transform;
+		objects["btRampe"].transform.localPosition = new Vector3(0.1f, 0, 0); // in its bar, which slides in to x 0 once the ramps are reached
 		map.textureBoosterIG = new Texture2D[] { new Texture2D(), new Texture2D(), new Texture2D() };
 		map.listDistance = new float[9];
 		map.tabSound = Enumerable.Range(0, 14).Select(i => new AudioClip()).ToArray();
@@ -374,7 +375,7 @@ public class MapTests : MapTest
 	public void TutorialsShowTheirPopupsOnFirstVisits(string trigger, string key, string texts, string opened)
 	{
 		Progress(190000, 190000, 4);
-		foreach (string seen in new[] { "tutoMinigame", "tutoSocial", "tutoChallenge", "tutoDiamond", "tutorialShop", "firstTimeStuff", "firstTimeInRampe" })
+		foreach (string seen in new[] { "hotspot_ramps", "tutoMinigame", "tutoSocial", "tutoChallenge", "tutoDiamond", "tutorialShop", "firstTimeStuff", "firstTimeInRampe" })
 			PlayerPrefs.SetInt(seen, 1);
 		PlayerPrefs.SetString("planeursBought", "parapluie");
 		if (key != null) PlayerPrefs.SetInt(key, 0);

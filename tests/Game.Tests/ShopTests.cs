@@ -104,8 +104,8 @@ public class ShopTests : MapTest
 	{
 		PlayerPrefs.SetInt("tutorialShop", 1);
 		PlayerPrefs.SetInt("firstTimeInRampe", 1);
-		PlayerPrefs.SetInt("betterItem_4", 0);
 		mapScript map = Map(1000, 0);
+		PlayerPrefs.SetInt("betterItem_4", 0); // a fuel bought once: the shop shows the pump
 		OpenShop(map, "rampe");
 		Assert.Equal("100", Text("priceRampeLeft"));
 

@@ -15,16 +15,6 @@ public class VideoTests : GameTest
 	}
 
 	[Fact]
-	public void KillMusicForVideoEndsTheIntroMusicAndLoadsTheDemo()
-	{
-		Object.Instantiate(Resources.Load("Prefabs/musicIntro", typeof(GameObject))).name = "musicIntro";
-		new GameObject("killer").AddComponent(typeof(killMusicForVideo)).SendMessage("init");
-		Loop.Run(2);
-		Assert.Null(GameObject.Find("musicIntro"));
-		Assert.Equal("Demo_FullScreen", Application.loadedLevelName);
-	}
-
-	[Fact]
 	public void VideoScreenStretchesOnlyOnNarrowScreens()
 	{
 		var cam = new GameObject("cam").AddComponent<Camera>();
