@@ -254,6 +254,20 @@ public class MapTests : MapTest
 		NoErrors();
 	}
 
+	// The challenge island stands on path 1: it opens before 20,000 m, where the challenges are of level 1.
+	[Fact]
+	public void TheChallengeIslandOffersALevelOneChallengeBeforeTwentyThousandMetres()
+	{
+		Progress(15000, 15000, 1);
+		PlayerPrefs.SetInt("tutoChallenge", 1);
+		NewMap();
+		Arrive();
+		Tap("challenge");
+		RunUntil(() => Popup() == "challenge", 100);
+		Assert.StartsWith("challenge_1", PlayerPrefs.GetString("challengeToDo"));
+		NoErrors();
+	}
+
 	[Theory]
 	[InlineData(10000, 1, 0)]
 	[InlineData(190000, 4, 1)]
