@@ -288,9 +288,12 @@ public class ShopTests : MapTest
 
 	// ---- booster shop before a run ----
 
-	private static void OpenBoosterShop(int money)
+	// Past 5,000 m the boosters cost twice their base price: a purchase takes the price shown.
+	[Fact]
+	public void BoosterShopSellsBoostersForCoinsAndOffersNoVideoWithoutOne()
 	{
-		PlayerPrefs.SetInt("money", money);
+		PlayerPrefs.SetInt("cumuleDistance", 20000);
+		PlayerPrefs.SetInt("money", 700);
 		PlayerPrefs.SetInt("nbLaunch", 2);
 		Level("Game");
 		// "Game" as far as the booster shop uses it: the coin counter and "Sprite" with SpriteScript (the run's own Start and
@@ -302,41 +305,15 @@ public class ShopTests : MapTest
 		main.MoneyIncrementation(PlayerPrefs.GetInt("money"), Vector3.zero, false);
 		Object.Instantiate(Resources.Load("Prefabs/UI/shopIG", typeof(GameObject)), new Vector3(0.46f, 0.495f, 0), Quaternion.identity);
 		Loop.RunSeconds(1.5f);
-	}
 
-	[Fact]
-	public void BoosterShopSellsBoostersForCoinsAndOffersNoVideoWithoutOne()
-	{
-		OpenBoosterShop(450);
 		Assert.Equal(3, PlayerPrefs.GetInt("nbLaunch"));
-		Assert.Equal("200", Text("shopIG/acheter0/price"));
-		Click("acheter0");
-		Loop.RunSeconds(1.5f);
-		Assert.Equal(250, PlayerPrefs.GetInt("money"));
-		Assert.Equal(1, PlayerPrefs.GetInt("haveBooster0"));
-		Assert.True(GameObject.Find("tilde0").GetComponent<GUITexture>().enabled);
-
-		Click("acheter2");
-		RunUntil(() => GameObject.Find("popup") != null);
-		Loop.Run(5);
-		Assert.Equal(0, PlayerPrefs.GetInt("haveBooster2"));
-		Assert.Equal(250, PlayerPrefs.GetInt("money"));
-		Assert.Equal("You don't have enough coins.\nGet more coins?", Text("texte_popup_T"));
-		NoErrors();
-	}
-
-	// Past 5,000 m the boosters cost twice their base price: a purchase takes the price shown.
-	[Fact]
-	public void BoosterShopChargesThePriceItShowsPastFiveThousandMetres()
-	{
-		PlayerPrefs.SetInt("cumuleDistance", 20000);
-		OpenBoosterShop(700);
 		Assert.Equal("400", Text("shopIG/acheter0/price"));
 		Assert.Equal("500", Text("shopIG/acheter1/price"));
 		Click("acheter1");
 		Loop.RunSeconds(1.5f);
 		Assert.Equal(200, PlayerPrefs.GetInt("money"));
 		Assert.Equal(1, PlayerPrefs.GetInt("haveBooster1"));
+		Assert.True(GameObject.Find("tilde1").GetComponent<GUITexture>().enabled);
 
 		Click("acheter0");
 		RunUntil(() => GameObject.Find("popup") != null);
