@@ -6,11 +6,8 @@ using UnityEngine;
 
 public class obbDownloader : MonoBehaviour
 {
-	public string loadingText;
-
 	public virtual void setLocaManager(string text)
 	{
-		loadingText = text;
 		PlayerPrefs.SetInt("videoDownloaded", 1);
 		SendMessage("init");
 	}

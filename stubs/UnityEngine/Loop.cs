@@ -85,6 +85,7 @@ namespace UnityEngine
 			Time.Reset();
 			Input.Reset();
 			Application.Reset();
+			Handheld.lastMovie = null;
 			Debug.messages.Clear();
 		}
 

@@ -110,7 +110,7 @@ namespace UnityEngine
 		}
 		public static void OpenURL(string url) { openedURLs.Add(url); Debug.Log("OpenURL " + url); }
 		public static void Quit() { quitRequested = true; PlayerPrefs.Save(); }
-		internal static void Reset() { loadedLevelName = string.Empty; openedURLs.Clear(); quitRequested = false; internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork; systemLanguage = SystemLanguage.English; Handheld.lastMovie = null; }
+		internal static void Reset() { loadedLevelName = string.Empty; openedURLs.Clear(); quitRequested = false; internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork; systemLanguage = SystemLanguage.English; }
 	}
 
 	/// <summary>A key/value store kept in memory; Save() (and quit) writes it to the file named by PlayerPrefs.path, if any.</summary>
