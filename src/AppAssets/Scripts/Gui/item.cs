@@ -39,7 +39,7 @@ public class item : MonoBehaviour {
 		myPrice = System.Convert.ToInt32(p["price"]);
 		isDiamond = (string)p["diamond"];
 		promoNumber = System.Convert.ToInt32(p["promo"]);
-		float rPrice = Mathf.Floor((myPrice/100) * promoNumber);
+		float rPrice = Mathf.Floor((myPrice * promoNumber) / 100f);
 		myPrice = (int)(myPrice-rPrice);
 		allReadyBuy = PlayerPrefs.GetInt((string)p["saveName"]);
 		if(promoNumber > 0)

@@ -702,7 +702,7 @@ public class shop : MonoBehaviour
                 {
                     var promo = Convert.ToInt32(hashCurrentItem["promo"]);
                     var pr = Convert.ToInt32(hashCurrentItem["price"]);
-                    var rabais = Mathf.Floor((pr / 100) * promo);
+                    var rabais = Mathf.Floor((pr / 100f) * promo);
                     pr = (int)(pr - rabais);
                     if (Application.loadedLevelName == "newMap") buyReturn = mainMapScript.setMoney(-pr, false);
                     else buyReturn = mainMenuScript.setMoney(-pr, false);
@@ -929,7 +929,7 @@ public class shop : MonoBehaviour
         hashCurrentItem = (Hashtable)hashShopItem[id + string.Empty];
         var promo = Convert.ToInt32(hashCurrentItem["promo"]);
         var pr = Convert.ToInt32(hashCurrentItem["price"]);
-        var rabais = Mathf.Floor((pr / 100) * promo);
+        var rabais = Mathf.Floor((pr / 100f) * promo);
         pr = (int)(pr - rabais);
         var p = arrangeNumber(pr + string.Empty);
         var saveName = (string)hashCurrentItem["saveName"];
