@@ -494,10 +494,9 @@ public partial class SpriteScript : MonoBehaviour
 					else if(joy.position.y > 0 && !onMyBack && fixeSprite)
 					{
 						//this rotation is only active if the player is above all the platforms
-						if(onPreGround && speed < 15)
-							return;
-						//acttion the transform by the joy factor
-						xRotationForce = rotationFactor * 3;
+						if(!(onPreGround && speed < 15))
+							//acttion the transform by the joy factor
+							xRotationForce = rotationFactor * 3;
 					}
 					else
 					{
