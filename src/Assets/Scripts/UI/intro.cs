@@ -74,7 +74,6 @@ public class intro : MonoBehaviour {
 			txtCheat.text = "cheat OFF";
 		}
 		GameObject.Find("timeManager").SendMessage("getTime");
-		scFacebook = (facebookAPI)(GameObject.Find("FACEBOOK").GetComponent(typeof(facebookAPI)));
 		fade = GameObject.Find("fade");
 		Screen.sleepTimeout = -1;
 		Application.targetFrameRate = 60;
@@ -130,6 +129,7 @@ public class intro : MonoBehaviour {
 		if (!facebookObject) {
 			facebookObject = ((GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("prefabs/FacebookAPI/FACEBOOK", typeof(GameObject)), Vector3.zero, Quaternion.identity));
 		}
+		scFacebook = (facebookAPI)(facebookObject.GetComponent(typeof(facebookAPI)));
 		GameObject locaManager = GameObject.Find("localizationManager");
 		if (!locaManager) {
 			locaManager = ((GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("Prefabs/UI/localizationManager", typeof(GameObject)), Vector3.zero, Quaternion.identity));
