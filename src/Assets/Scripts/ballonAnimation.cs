@@ -9,7 +9,7 @@ public class ballonAnimation : MonoBehaviour{
 	public virtual void Start()
 	{
 		Vector3 r = this.transform.localPosition;
-		iTween.MoveTo(this.gameObject, iTween.Hash("z", r.y + amplitude, "easeType", "EaseInOutSine", "loopType", "pingPong", 
+		iTween.MoveTo(this.gameObject, iTween.Hash("z", r.z + amplitude, "easeType", "EaseInOutSine", "loopType", "pingPong", 
 							"islocal", true, "time", timer));
 	}
 }
