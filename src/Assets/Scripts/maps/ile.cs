@@ -544,7 +544,7 @@ public class ile : MonoBehaviour {
 	}
 
    public virtual void OnApplicationPause(bool b){
-        if (!b)
+        if (!b && paramManager != null)
         {
             if (shopContent == "mammuth")
             {
