@@ -127,23 +127,23 @@ public class spin : MonoBehaviour
 										var randD = Random.Range(0, 2);
 										
 										if(randD == 0){
-											selected	=	(int)arEndGoodItem[2];
+											selected	=	pickGoodItem(2);
 										}
 										else{
 											if(arEndGoodItem.length >= 4){
-												selected	=	(int)arEndGoodItem[3];
+												selected	=	pickGoodItem(3);
 											}
 											else{
-												selected	=	(int)arEndGoodItem[2];
+												selected	=	pickGoodItem(2);
 											}
 										}
 								}
 								else{
-									selected	=	(int)arEndGoodItem[1];
+									selected	=	pickGoodItem(1);
 								}
 						}
 						else{
-							selected	=	(int)arEndGoodItem[0];
+							selected	=	pickGoodItem(0);
 						}
 				}
 				else{
@@ -174,6 +174,21 @@ public class spin : MonoBehaviour
 		}
 		
 		inAnimation = false;
+	}
+	
+	private int pickGoodItem (int rank){
+		int best = -1;
+		int bestRank = -1;
+		int lowest = -1;
+		int lowestRank = int.MaxValue;
+		for(int i=0;i<arEndGoodItem.length;i++){
+			int r = (int)arEndRankGoodItem[i];
+			if(r <= rank && r > bestRank){ best = i; bestRank = r; }
+			if(r < lowestRank){ lowest = i; lowestRank = r; }
+		}
+		if(best < 0){ best = lowest; }
+		if(best < 0){ return (int)arEndBadItem[Random.Range(0, arEndBadItem.length)]; }
+		return (int)arEndGoodItem[best];
 	}
 	
 	public virtual void initItem (){
@@ -429,7 +444,7 @@ public class spin : MonoBehaviour
 		
 		wheel.transform.Rotate(-Vector3.forward * speed);
 		
-		if(Mathf.RoundToInt(wheel.transform.eulerAngles.z) == 0 && nbTour > 0){
+		if(Mathf.RoundToInt(wheel.transform.eulerAngles.z) % 360 == 0 && nbTour > 0){
 			nbTour--;
 		}
 		
