@@ -563,6 +563,7 @@ public partial class popupManager : MonoBehaviour {
 					CgainChallengeTxt.GetComponent<GUIText>().text = gainChallenge + "";
 				}
 			}
+			popupIsActive = true;
 			Time.timeScale = 0;
 		}
 		else if (popupKind == "playMemory")
