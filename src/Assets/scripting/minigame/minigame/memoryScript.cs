@@ -12,6 +12,8 @@ public class memoryScript : MonoBehaviour
 	public GameObject containerTas;
 	public GameObject containerPelle;
 	private bool gameReady;
+	private bool mouseReleased;
+	private Vector3 releasePosition;
 	private int tasRetourne;
 	private bool inAnimation;
 	private string name1;
@@ -216,13 +218,24 @@ public class memoryScript : MonoBehaviour
 		gameReady = true;
 	}
 	
+	private void Update()
+	{
+		if (Input.GetMouseButtonUp(0))
+		{
+			mouseReleased = true;
+			releasePosition = Input.mousePosition;
+		}
+	}
+	
 	public virtual void FixedUpdate()
 	{
+		bool released = mouseReleased;
+		mouseReleased = false;
 		if (gameReady && (!inAnimation) && tasRetourne < 2)
 		{
-			if (Input.GetMouseButtonUp(0)) 
+			if (released) 
 			{
-				Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+				Ray ray = Camera.main.ScreenPointToRay(releasePosition);
 				RaycastHit hit = new RaycastHit();
 				if (Physics.Raycast(ray, out hit, 100)) 
 				{
