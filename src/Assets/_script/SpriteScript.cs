@@ -562,11 +562,11 @@ public partial class SpriteScript : MonoBehaviour
 		this.showInterfaceAfterEnd();
 		if (this.withBooster && !(this.fuelQuantity >= (float)100) && !this.isOneshotBooster)
 		{
-			if (!(50f + this.fuelQuantity <= 100f) && !this.isOneshotBooster)
+			if (!(50f + this.fuelQuantity < 100f) && !this.isOneshotBooster)
 			{
 				this.fuelQuantity = (float)100;
 			}
-			else if (!(50f + this.fuelQuantity >= 100f) && !this.isOneshotBooster)
+			else if (!(50f + this.fuelQuantity >= 100f) && this.fuelQuantity > (float)0 && !this.isOneshotBooster)
 			{
 				this.fuelQuantity += (float)50;
 			}

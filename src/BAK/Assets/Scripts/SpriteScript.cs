@@ -302,6 +302,18 @@ public partial class SpriteScript : MonoBehaviour {
 		helpInClose =false;
 	}
 				
+	private bool tapPendingForStep;
+	private int tapWatchFrame = -1;
+
+	private IEnumerator watchTapsPerFrame(){
+		while(true){
+			tapWatchFrame = Time.frameCount;
+			if( Time.timeScale == 0 || inHelpScreen || inAnimation) tapPendingForStep = false;
+			else if(Input.GetMouseButtonDown(0)) tapPendingForStep = true;
+			yield return null;
+		}
+	}
+
 	public virtual void unPaused(){
 		inPause = false ;
 		Destroy(pauseScreen);
@@ -312,8 +324,14 @@ public partial class SpriteScript : MonoBehaviour {
 
 	public virtual void FixedUpdate(){
 
+		if(tapWatchFrame < Time.frameCount - 1){
+			tapPendingForStep = false;
+			StartCoroutine(watchTapsPerFrame());
+		}
 		if( Time.timeScale == 0 || inHelpScreen || inAnimation)return;
-		if(Input.GetMouseButtonDown(0))
+		bool tapThisStep = tapPendingForStep;
+		tapPendingForStep = false;
+		if(tapThisStep)
 			if(btPause.GetComponent<GUITexture>().HitTest(Input.mousePosition)||
 			btPlus.GetComponent<GUITexture>().HitTest(Input.mousePosition)||
 			btPlusDiamond.GetComponent<GUITexture>().HitTest(Input.mousePosition)||
@@ -397,7 +415,7 @@ public partial class SpriteScript : MonoBehaviour {
 			}
 
 	
-			if(Input.GetMouseButtonDown(0)&& barLaunch != null && !inAnimation){
+			if(tapThisStep&& barLaunch != null && !inAnimation){
 						if(finger!=null){
 							slidingFX.slidingRampe(true);
 							Destroy(txtTapote);
