@@ -152,7 +152,7 @@ public class SmoothFollow : MonoBehaviour {
 			angles.y = 90;
 			transform.eulerAngles = angles;
 			localPos = transform.localPosition;
-			localPos.x = -distance * 1.2f;
+			localPos.x = target.position.x - distance * 1.2f;
 			transform.localPosition = localPos;
 			transform.LookAt(target);
 		}
