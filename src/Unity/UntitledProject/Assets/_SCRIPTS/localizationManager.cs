@@ -43,9 +43,12 @@ public class localizationManager : UnityEngine.MonoBehaviour
 				onlineParameter = new UnityEngine.WWW("http://www.localization-host.example/files/monkey/LearnToFlyTemp/localization_English.xml");
 				yield return onlineParameter;
 			}
-			this.localizationData = onlineParameter.text;
+			if (onlineParameter.error == null)
+			{
+				this.localizationData = onlineParameter.text;
+			}
 		}
-		else
+		if (this.localizationData == null)
 		{
 			UnityEngine.TextAsset asset = (UnityEngine.TextAsset)UnityEngine.Resources.Load(RuntimeServices.op_Addition("XML/localization_", this.language), typeof(UnityEngine.TextAsset));
 			if (asset == null)
