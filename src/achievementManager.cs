@@ -464,6 +464,10 @@ public class achievementManager : UnityEngine.MonoBehaviour
 	{
 		if (UnityEngine.PlayerPrefs.GetInt("equipmentRent") == 1)
 		{
+			if (!inAction)
+			{
+				awaitList();
+			}
 			yield break;
 		}
 		if (UnityEngine.PlayerPrefs.GetInt(type) < 1)
@@ -565,14 +569,17 @@ public class achievementManager : UnityEngine.MonoBehaviour
 				arAchievementAwaiting.Push((object)type);
 			}
 		}
+		else if (!inAction)
+		{
+			awaitList();
+		}
 	}
 
 	public virtual void awaitList()
 	{
 		if (arAchievementAwaiting.length > 0)
 		{
-			this.StartCoroutine(setAchievement((string)(RuntimeServices.Coerce(arAchievementAwaiting[0], typeof(string)) as string)));
-			arAchievementAwaiting.Shift();
+			this.StartCoroutine(setAchievement((string)(RuntimeServices.Coerce(arAchievementAwaiting.Shift(), typeof(string)) as string)));
 		}
 	}
 
