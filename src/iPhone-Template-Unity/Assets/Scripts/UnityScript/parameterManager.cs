@@ -348,7 +348,7 @@ using UnityScript.Lang;
 							            		
 							            		
 							            		
-							            		var discount = Mathf.Floor ((value / 100) * promo);
+							            		var discount = Mathf.Floor ((value / 100f) * promo);
  												value =  (int)(value - discount);
 							            		
 							            		
