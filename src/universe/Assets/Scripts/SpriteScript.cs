@@ -89,9 +89,9 @@ public partial class SpriteScript : MonoBehaviour
 		showInterfaceAfterEnd();
 	
 		if(withBooster && fuelQuantity < 100 && !isOneshotBooster){
-			if(50 + fuelQuantity > 100 && !isOneshotBooster)
+			if(50 + fuelQuantity >= 100 && !isOneshotBooster)
 				fuelQuantity = 100;
-			else if(50 + fuelQuantity < 100 && !isOneshotBooster)
+			else if(50 + fuelQuantity < 100 && fuelQuantity > 0 && !isOneshotBooster)
 				fuelQuantity = fuelQuantity + 50;
 			else if(fuelQuantity <= 0 && !isOneshotBooster){
 				fuelQuantity = fuelQuantity + 50;
