@@ -22,6 +22,8 @@ public class AchievementTests : MapTest
 		achievementManager manager = Managers();
 		manager.StartCoroutine(manager.setAchievement("altitude_1"));
 		manager.StartCoroutine(manager.setAchievement("distance_1"));
+		manager.StartCoroutine(manager.setAchievement("distance_1"));
+		manager.StartCoroutine(manager.setAchievement("altitude_2"));
 
 		GameObject popup = GameObject.Find("popupAchievement");
 		Assert.Equal("Altitude I", Text(popup, "title"));
@@ -33,6 +35,8 @@ public class AchievementTests : MapTest
 		Assert.Equal(2, PlayerPrefs.GetInt("nbAchievementDone"));
 		Assert.Equal(new[] { "1_achievement_done" }, GameObject.Find("unityAnalytics").GetComponent<unityAnalytics>().events);
 		Assert.Empty(GameObject.Find("googlePlay").GetComponent<googlePlayServices>().requests);
+		// the repeat of distance_1 is passed over and the queue goes on
+		RunUntil(() => PlayerPrefs.GetInt("altitude_2") == 1);
 		RunUntil(() => GameObject.Find("popupAchievement") == null);
 		NoErrors();
 	}

@@ -213,10 +213,13 @@ public class EndOfRunTests : GameTest
 		Launch();
 		ClickHeart();
 		Assert.Equal("x1", sprite.reviveNb.text);
+		sprite.withBooster = true; // a booster with half its tank left
+		sprite.fuelQuantity = 50;
 		Click(sprite.btYesRevive);
 		RunUntil(() => !sprite.dead);
 		Assert.Equal(0, PlayerPrefs.GetInt("revival"));
 		Assert.True(sprite.fly);
+		Assert.Equal(100f, sprite.fuelQuantity); // the revive adds half a tank, up to a full one
 		Assert.Contains("Analytics: revive_used", Debug.messages);
 		NoException();
 	}
@@ -277,12 +280,14 @@ public class EndOfRunTests : GameTest
 		finally { GoogleIAB.testAnswersPaid = false; }
 	}
 
-	[Fact]
-	public void SpinWheelPaysThenShowsTheScoreBoard()
+	[Theory]
+	[InlineData(13)] // the draws on which the wheel stops on the small bag of coins
+	[InlineData(86)] // the same small win with the diamond on the wheel: the win's rank picks the item, not its place
+	public void SpinWheelPaysThenShowsTheScoreBoard(int seed)
 	{
 		Run(spinTicket: 1);
 		Launch();
-		UnityEngine.Random.InitState(13); // the draws on which the wheel stops on the small bag of coins
+		UnityEngine.Random.InitState(seed);
 		Die();
 		RunUntil(() => Find("spin(Clone)") != null, 300);
 		Loop.RunSeconds(1f);
