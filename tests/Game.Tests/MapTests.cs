@@ -131,7 +131,7 @@ public class MapTests : MapTest
 		Loop.Frame();
 	}
 
-	/// <summary>The popup the map asked popupManager for (popupManager's own work is another issue's).</summary>
+	/// <summary>The popup the map asked popupManager for (popupManager's own work is tested in PopupTests).</summary>
 	private static string Popup()
 	{
 		var manager = GameObject.Find("popupManager").GetComponent(typeof(popupManager));
