@@ -90,9 +90,9 @@ public class pickaxeScript : MonoBehaviour{
 		}
 
 		//singleton package Facebook (=> we have to create the package only ONE time in the game)
-		GameObject tony = GameObject.Find("FACEBOOK");
-		if (!tony) {
-			tony = Instantiate(Resources.Load("prefabs/FacebookAPI/FACEBOOK", typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject facebook = GameObject.Find("FACEBOOK");
+		if (!facebook) {
+			facebook = Instantiate(Resources.Load("prefabs/FacebookAPI/FACEBOOK", typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 		}
 
 		GameObject iapManager = GameObject.Find("IAPmanager");

@@ -66,8 +66,8 @@ public class spin : MonoBehaviour
 	public Texture2D diamond;
 	
 	public virtual void Awake (){
-		GameObject smallSprite	= GameObject.Find("parameterManager");
-		paramManager = (parameterManager)smallSprite.GetComponent(typeof(parameterManager));
+		GameObject obParamManager	= GameObject.Find("parameterManager");
+		paramManager = (parameterManager)obParamManager.GetComponent(typeof(parameterManager));
 		
 		scSprite	=	(SpriteScript)GameObject.Find("Sprite").GetComponent(typeof(SpriteScript));
 		
