@@ -31,14 +31,10 @@ public class objectMover : MonoBehaviour
                 this.transform.parent = null;
                 this.posY = Mathf.Lerp(this.posY, this.sprite.transform.position.y, 25 * Time.deltaTime);
                 this.posX = Mathf.Lerp(this.posX, this.sprite.transform.position.x, 15 * Time.deltaTime);
-                float normalizar_per_0 = this.posX;
-                Vector3 normalizar_temp_0 = this.transform.position;
-                normalizar_temp_0.x = normalizar_per_0;
-                this.transform.position = normalizar_temp_0;
-                float normalizar_per_1 = this.posY;
-                Vector3 normalizar_temp_1 = this.transform.position;
-                normalizar_temp_1.y = normalizar_per_1;
-                this.transform.position = normalizar_temp_1;
+                Vector3 position = this.transform.position;
+                position.x = this.posX;
+                position.y = this.posY;
+                this.transform.position = position;
             }
             else
             {

@@ -13,10 +13,9 @@ public class ombre : MonoBehaviour
     {
         this.sprite = global::UnityEngine.GameObject.Find("Sprite");
         this.scSprite = (SpriteScript)this.sprite.GetComponent(typeof(SpriteScript));
-        int normalizar_per_1 = 1;
-        Vector3 normalizar_temp_1 = this.transform.position;
-        normalizar_temp_1.z = normalizar_per_1;
-        this.transform.position = normalizar_temp_1;
+        Vector3 position = this.transform.position;
+        position.z = 1;
+        this.transform.position = position;
     }
 
     public virtual void FixedUpdate()
@@ -31,27 +30,19 @@ public class ombre : MonoBehaviour
                     distance = 10;
                 }
                 float nScale = distance / 10;
-                float normalizar_per_0 = nScale;
-                Vector3 normalizar_temp_0 = this.transform.localScale;
-                normalizar_temp_0.y = normalizar_per_0;
-                this.transform.localScale = normalizar_temp_0;
-                float normalizar_per_1 = nScale;
-                Vector3 normalizar_temp_1 = this.transform.localScale;
-                normalizar_temp_1.x = normalizar_per_1;
-                this.transform.localScale = normalizar_temp_1;
+                Vector3 scale = this.transform.localScale;
+                scale.y = nScale;
+                scale.x = nScale;
+                this.transform.localScale = scale;
             }
         }
         else
         {
             int defaultScale = 1;
-            int normalizar_per_2 = defaultScale;
-            Vector3 normalizar_temp_2 = this.transform.localScale;
-            normalizar_temp_2.y = normalizar_per_2;
-            this.transform.localScale = normalizar_temp_2;
-            int normalizar_per_3 = defaultScale;
-            Vector3 normalizar_temp_3 = this.transform.localScale;
-            normalizar_temp_3.x = normalizar_per_3;
-            this.transform.localScale = normalizar_temp_3;
+            Vector3 scale = this.transform.localScale;
+            scale.y = defaultScale;
+            scale.x = defaultScale;
+            this.transform.localScale = scale;
         }
     }
 
