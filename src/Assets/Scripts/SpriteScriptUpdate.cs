@@ -11,6 +11,9 @@ public partial class SpriteScript : MonoBehaviour
 	**/
 	public virtual void Update()
 	{
+		//keep the frame's tap for the next physics step (FixedUpdate)
+		if( Time.timeScale == 0 || inHelpScreen || inAnimation) tapPendingForStep = false;
+		else if(Input.GetMouseButtonDown(0)) tapPendingForStep = true;
 		//Lock the rotation on Z Axe
 		Quaternion rot = transform.rotation;
 		float rz = 0;

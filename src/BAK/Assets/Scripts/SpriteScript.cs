@@ -303,16 +303,6 @@ public partial class SpriteScript : MonoBehaviour {
 	}
 				
 	private bool tapPendingForStep;
-	private int tapWatchFrame = -1;
-
-	private IEnumerator watchTapsPerFrame(){
-		while(true){
-			tapWatchFrame = Time.frameCount;
-			if( Time.timeScale == 0 || inHelpScreen || inAnimation) tapPendingForStep = false;
-			else if(Input.GetMouseButtonDown(0)) tapPendingForStep = true;
-			yield return null;
-		}
-	}
 
 	public virtual void unPaused(){
 		inPause = false ;
@@ -324,10 +314,6 @@ public partial class SpriteScript : MonoBehaviour {
 
 	public virtual void FixedUpdate(){
 
-		if(tapWatchFrame < Time.frameCount - 1){
-			tapPendingForStep = false;
-			StartCoroutine(watchTapsPerFrame());
-		}
 		if( Time.timeScale == 0 || inHelpScreen || inAnimation)return;
 		bool tapThisStep = tapPendingForStep;
 		tapPendingForStep = false;
