@@ -398,6 +398,17 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
+	public void TheMusicCrossFadesToTheLastTrackTheSpeedAsksFor()
+	{
+		Ready();
+		var player = GameObject.Find("MusicPlayer");
+		foreach (int id in new[] { 1, 2, 0 }) player.SendMessage("changeMusic", id);
+		Loop.Run(250);
+		Assert.Equal(new[] { 0.6f, 0, 0 }, new[] { 0, 1, 2 }.Select(i => GameObject.Find("MusicPlayer/source" + i).GetComponent<AudioSource>().volume));
+		NoException();
+	}
+
+	[Fact]
 	public void WithTiltOffTheJoystickPitchesThePenguin()
 	{
 		PlayerPrefs.SetInt("accelero", 1);

@@ -106,11 +106,11 @@ public class musicPlayer : MonoBehaviour
 
     public virtual IEnumerator changeMusic(int id)
     {
-        int prevId = this.idMusic;
         while (this.inFade)
         {
             yield return null;
         }
+        int prevId = this.idMusic;
         this.inFade = true;
         this.idMusic = id;
         AudioSource temporalAS = (AudioSource)this.source[this.idMusic];
